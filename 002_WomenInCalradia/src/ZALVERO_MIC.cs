@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using TaleWorlds.CampaignSystem;
-using TaleWorlds.CampaignSystem.CharacterCreationContent;
 using TaleWorlds.CampaignSystem.Settlements;
 using TaleWorlds.CampaignSystem.Roster;
 using TaleWorlds.CampaignSystem.Party;
@@ -15,25 +14,20 @@ using TaleWorlds.CampaignSystem.Conversation;
 using TaleWorlds.ObjectSystem;
 using TaleWorlds.Library;
 using TaleWorlds.MountAndBlade;
-using TaleWorlds.CampaignSystem.GameMenus;
 
 using TaleWorlds.CampaignSystem.Encounters;
 using TaleWorlds.CampaignSystem.Actions;
 
-using TaleWorlds.CampaignSystem.BarterSystem;
 using TaleWorlds.CampaignSystem.CharacterDevelopment;
 
 
-using TaleWorlds.CampaignSystem.Extensions;
 
 using MCM.Abstractions.Base.Global;
 using MCM;
 
 using Path = System.IO.Path;
 
-using TaleWorlds.CampaignSystem.Encyclopedia;
 
-using TaleWorlds.CampaignSystem.Encyclopedia.Pages;
 
 
 namespace Women_In_Calradia

@@ -10,17 +10,11 @@ using TaleWorlds.Localization;
 using TaleWorlds.Library;
 using TaleWorlds.ObjectSystem;
 using TaleWorlds.CampaignSystem.Encounters;
-using TaleWorlds.CampaignSystem.GameMenus;
 using TaleWorlds.CampaignSystem.GameState;
-using TaleWorlds.Core.ImageIdentifiers;
 using TaleWorlds.CampaignSystem.MapEvents;
 using TaleWorlds.CampaignSystem.Roster;
 using TaleWorlds.CampaignSystem.Party;
-using TaleWorlds.CampaignSystem.SceneInformationPopupTypes;
-using TaleWorlds.CampaignSystem.Map;
 
-using MCM.Common;
-using MCM.Abstractions.Settings.Models.Base;
 
 
 

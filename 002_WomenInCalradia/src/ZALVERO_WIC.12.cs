@@ -14,8 +14,6 @@ using TaleWorlds.CampaignSystem.CampaignBehaviors;
 using TaleWorlds.CampaignSystem.Encounters;
 using TaleWorlds.CampaignSystem.MapEvents;
 using TaleWorlds.CampaignSystem.Actions;
-using TaleWorlds.CampaignSystem.Issues;
-using TaleWorlds.CampaignSystem.Quests;
 using TaleWorlds.CampaignSystem.Settlements;
 
 namespace Women_In_Calradia

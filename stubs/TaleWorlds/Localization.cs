@@ -28,6 +28,8 @@ namespace TaleWorlds.Localization
         public TextObject SetTextVariable(string tag, int variable) { _variables[tag] = variable; return this; }
         public TextObject SetTextVariable(string tag, float variable) { _variables[tag] = variable; return this; }
 
+        public bool Contains(string text) => ToString().Contains(text);
+
         public override string ToString()
         {
             string text = Key.Replace(_value, "");
