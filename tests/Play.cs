@@ -1,0 +1,87 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using TaleWorlds.CampaignSystem;
+using TaleWorlds.CampaignSystem.Conversation;
+using TaleWorlds.CampaignSystem.Settlements;
+using TaleWorlds.Library;
+using Women_In_Calradia;
+using WomenInCalradia.Host;
+using Xunit;
+
+namespace WomenInCalradia.Tests
+{
+    /// <summary>A host session in its own game folder, driven by typed commands as a person drives it.</summary>
+    internal sealed class Play : IDisposable
+    {
+        private readonly string _folder = Directory.CreateTempSubdirectory("wic-play-").FullName;
+
+        private Play(string config, string[] modules, Action<Play> beforeLaunch)
+        {
+            SessionOptions options = new SessionOptions { GameFolder = _folder };
+            options.ExtraModules.AddRange(modules ?? Array.Empty<string>());
+            if (config != null)
+            {
+                options.ConfigFile = Path.Combine(_folder, "my-config.xml");
+                File.WriteAllText(options.ConfigFile, config);
+            }
+            Session = new Session(options);
+            Session.Prepare();
+            beforeLaunch?.Invoke(this);
+            StartOutput = Capture(() => Session.Launch(true));
+        }
+
+        internal Session Session { get; }
+        internal string StartOutput { get; }
+
+        internal static Play Start(string config = null, string[] modules = null, Action<Play> beforeLaunch = null) => new Play(config, modules, beforeLaunch);
+
+        internal static string Config(bool noAging = true, bool interactions = true, bool merchant = true, bool male = true) =>
+            $"<WIC><No_Aging_Mode>{Bool(noAging)}</No_Aging_Mode><Additional_Interactions>{Bool(interactions)}</Additional_Interactions><Merchant>{Bool(merchant)}</Merchant><Male_Companions>{Bool(male)}</Male_Companions></WIC>";
+
+        private static string Bool(bool value) => value ? "true" : "false";
+
+        internal static string Capture(Action action)
+        {
+            TextWriter console = Console.Out;
+            StringWriter output = new StringWriter();
+            Console.SetOut(output);
+            try { action(); }
+            finally { Console.SetOut(console); }
+            return output.ToString();
+        }
+
+        /// <summary>Runs commands; a command the host refuses fails the test.</summary>
+        internal string Do(params string[] commands)
+        {
+            string output = string.Concat(commands.Select(Session.Run));
+            Assert.DoesNotContain("error:", output);
+            return output;
+        }
+
+        /// <summary>Picks the conversation option that starts with this text.</summary>
+        internal string Say(string option)
+        {
+            List<ConversationOption> options = Campaign.Current.ConversationManager.Options;
+            int index = options.FindIndex(o => o.Text.StartsWith(option) && o.GreyedReason == null);
+            Assert.True(index >= 0, $"No option '{option}' among: {string.Join(" | ", options.Select(o => o.Text))}");
+            return Do((index + 1).ToString());
+        }
+
+        internal IEnumerable<string> OptionTexts => Campaign.Current.ConversationManager.Options.Select(o => o.Text);
+
+        internal static Hero Hero(string name) => Campaign.Current.Heroes.Where(h => h.Name.ToString() == name).OrderBy(h => h.IsAlive ? 0 : 1).First();
+
+        internal static Settlement Place(string name) => Settlement.All.First(s => s.Name.ToString() == name);
+
+        /// <summary>A value that a behaviour saves, read through its SyncData.</summary>
+        internal static T Saved<T>(string behavior, string key) => (T)Campaign.Current.SaveBehaviors()["Women_In_Calradia." + behavior][key];
+
+        public void Dispose()
+        {
+            SettingsLoader.MCM_Mode = false;
+            Directory.Delete(_folder, true);
+        }
+    }
+}
