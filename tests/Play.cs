@@ -69,6 +69,20 @@ namespace WomenInCalradia.Tests
             return Do((index + 1).ToString());
         }
 
+        /// <summary>Goes to the heroine's town and hires her.</summary>
+        internal Hero Recruit(string name)
+        {
+            Hero hero = Hero(name);
+            Do("enter " + hero.CurrentSettlement.StringId, "hire " + hero.StringId);
+            return hero;
+        }
+
+        /// <summary>Talks to the hero and opens the module's topics.</summary>
+        internal string Hub(string name) => Do("talk " + Hero(name).StringId) + Say("There is something to talk about.");
+
+        /// <summary>A heroine's stage, punishment or other per-heroine value that ZALVERO_WIC saves.</summary>
+        internal static int Wic(string key, string heroine) => Convert.ToInt32(((Array)Campaign.Current.SaveBehaviors()["Women_In_Calradia.ZALVERO_WIC"][key]).GetValue(int.Parse(Hero(heroine).Template.StringId.Split('_')[1])));
+
         internal IEnumerable<string> OptionTexts => Campaign.Current.ConversationManager.Options.Select(o => o.Text);
 
         internal static Hero Hero(string name) => Campaign.Current.Heroes.Where(h => h.Name.ToString() == name).OrderBy(h => h.IsAlive ? 0 : 1).First();

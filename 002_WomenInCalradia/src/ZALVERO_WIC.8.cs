@@ -235,10 +235,7 @@ namespace Women_In_Calradia
 
         private void WIC_Close()
         {
-            if (Mission.Current != null)
-            {
-                tempendmission = true;
-            }
+            tempendmission = true;
         }
 
         private void WIC_Thanks_1()
