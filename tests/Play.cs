@@ -52,10 +52,14 @@ namespace WomenInCalradia.Tests
             return output.ToString();
         }
 
+        /// <summary>All that the session printed since it started.</summary>
+        internal string Log { get; private set; } = "";
+
         /// <summary>Runs commands; a command the host refuses fails the test.</summary>
         internal string Do(params string[] commands)
         {
             string output = string.Concat(commands.Select(Session.Run));
+            Log += output;
             Assert.DoesNotContain("error:", output);
             return output;
         }
