@@ -63,8 +63,8 @@ namespace WomenInCalradia.Tests
             Assert.DoesNotContain("I want to become a little closer to you.", play.OptionTexts);
             play.Say("Maybe we can meet again later.");
 
-            // Relation 20, charm 7 and clan tier 2 make 29: enough to win her, too little for her to confess first.
-            play.Do("set relation 40 Sonadel", "set skill Charm 70", "wait 7");
+            // Relation 20, charm 6, three weeks together 1 and clan tier 2 make 29: enough to win her, too little for her to confess first.
+            play.Do("set relation 40 Sonadel", "set skill Charm 60", "wait 7");
             play.Hub("Sonadel");
             Assert.Contains("I'm glad you said that.", play.Say("I want to become a little closer to you."));
             Assert.Equal(1, Play.Wic("stage", "Sonadel"));

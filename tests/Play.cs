@@ -64,6 +64,18 @@ namespace WomenInCalradia.Tests
             return output;
         }
 
+        /// <summary>Waits that many days, putting off every visit request that comes up.</summary>
+        internal void WaitThrough(int days)
+        {
+            for (int end = Days() + days; Days() < end;)
+            {
+                Do("wait " + (end - Days()));
+                if (InformationManager.PendingInquiry != null) Do("answer 2");
+            }
+        }
+
+        private static int Days() => (int)(Campaign.Current.CurrentDays - Campaign.StartYear * CampaignTime.DaysInYear);
+
         /// <summary>Picks the conversation option that starts with this text.</summary>
         internal string Say(string option)
         {
