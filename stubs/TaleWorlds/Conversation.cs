@@ -92,7 +92,7 @@ namespace TaleWorlds.CampaignSystem.Conversation
         /// <summary>The player picks the option with this number (from 1).</summary>
         internal void Choose(int number)
         {
-            if (number < 1 || number > Options.Count) throw new ArgumentOutOfRangeException(nameof(number), "There is no option " + number + ".");
+            if (number < 1 || number > Options.Count) throw new InvalidOperationException("There is no option " + number + ".");
             ConversationOption option = Options[number - 1];
             if (option.GreyedReason != null) throw new InvalidOperationException("That option cannot be picked: " + option.GreyedReason);
             Options.Clear();
