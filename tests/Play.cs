@@ -74,6 +74,15 @@ namespace WomenInCalradia.Tests
             }
         }
 
+        /// <summary>Waits week by week until a visit request comes up, and returns what was printed.</summary>
+        internal string AwaitVisit(int weeks = 60)
+        {
+            string output = "";
+            for (int week = 0; week < weeks && InformationManager.PendingInquiry == null; week++) output += Do("wait 7");
+            Assert.NotNull(InformationManager.PendingInquiry);
+            return output;
+        }
+
         private static int Days() => (int)(Campaign.Current.CurrentDays - Campaign.StartYear * CampaignTime.DaysInYear);
 
         /// <summary>Picks the conversation option that starts with this text.</summary>
