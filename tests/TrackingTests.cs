@@ -94,7 +94,7 @@ namespace WomenInCalradia.Tests
             using (Play play = Play.Start())
             {
                 Hero sonadel = play.Recruit("Sonadel");
-                play.WaitThrough(400);
+                play.WaitThrough(399); // 57 weeks: the ages are read just after a weekly tick // 57 weeks: the ages are read just after a weekly tick
                 Assert.Equal(19, (int)Play.Hero("Anette").Age);
                 Assert.True(sonadel.Age >= 21);
             }
