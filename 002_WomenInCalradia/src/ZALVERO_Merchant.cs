@@ -323,8 +323,8 @@ namespace Women_In_Calradia
             starter.AddPlayerLine("wichant526", "wichant500", "wichant600", "{=mfywicnpc52}Lethwin", new ConversationSentence.OnConditionDelegate(() => CanResur(52) && Women_In_Calradia.Settings.Instance.Male_Companions == true), new ConversationSentence.OnConsequenceDelegate(() => target = 52), 100, null, null);
 
 
-            // Herdis is offered only when the module with id "NavalDLC" is not active.
-            starter.AddPlayerLine("wichant527", "wichant500", "wichant600", "{=mfywicnpc14}Herdis", new ConversationSentence.OnConditionDelegate(() => CanResur(14) && ModuleHelper.GetActiveModules().ContainsQ((ModuleInfo a) => ((a != null) ? a.Id : null) == "NavalDLC") == false), new ConversationSentence.OnConsequenceDelegate(() => target = 14), 100, null, null);
+            // Herdis is offered only when the module with id "NavalDLC" is active, as ZALVERO_Gen spawns her only then.
+            starter.AddPlayerLine("wichant527", "wichant500", "wichant600", "{=mfywicnpc14}Herdis", new ConversationSentence.OnConditionDelegate(() => CanResur(14) && ModuleHelper.GetActiveModules().ContainsQ((ModuleInfo a) => ((a != null) ? a.Id : null) == "NavalDLC") != false), new ConversationSentence.OnConsequenceDelegate(() => target = 14), 100, null, null);
 
 
 

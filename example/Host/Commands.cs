@@ -69,7 +69,7 @@ namespace WomenInCalradia.Host
             new Command("set war <kingdom|clan> on|off", "the player's side goes to war with a kingdom or clan, or makes peace", null),
             new Command("set governor <settlement> <hero>", "makes a hero the governor of a town", null),
             new Command("save", "saves the campaign (each behaviour's SyncData)", (s, a) => s.Save()),
-            new Command("load", "loads the saved campaign: the game starts again and the behaviours read their saved data", (s, a) => s.Load()),
+            new Command("load [module]...", "loads the save: the game starts again (with these extra modules active instead, if given) and the behaviours read their saved data", (s, a) => s.Load(a)),
             new Command("quit", "stops the host", null),
         };
 
@@ -277,11 +277,12 @@ namespace WomenInCalradia.Host
                 case "stamina": Game.GetCampaignBehavior<CraftingCampaignBehavior>().SetHeroCraftingStamina(player, int.Parse(args[1])); break;
                 case "siege": FindSettlement(args[1]).IsUnderSiege = args[2] == "on"; break;
                 case "war":
-                    IFaction other = (IFaction)Game.Kingdoms.FirstOrDefault(k => k.StringId == args[1] || k.Name.ToString().Equals(args[1], StringComparison.OrdinalIgnoreCase))
-                        ?? Game.Clans.FirstOrDefault(c => c.StringId == args[1] || c.Name.ToString().Equals(args[1], StringComparison.OrdinalIgnoreCase))
-                        ?? throw new ArgumentException($"No kingdom or clan '{args[1]}'.");
+                    string name = string.Join(" ", args.Skip(1).SkipLast(1));
+                    IFaction other = (IFaction)Game.Kingdoms.FirstOrDefault(k => k.StringId == name || k.Name.ToString().Equals(name, StringComparison.OrdinalIgnoreCase))
+                        ?? Game.Clans.FirstOrDefault(c => c.StringId == name || c.Name.ToString().Equals(name, StringComparison.OrdinalIgnoreCase))
+                        ?? throw new ArgumentException($"No kingdom or clan '{name}'.");
                     var pair = Campaign.Pair(player.Clan.MapFaction, other is Clan clan ? clan.MapFaction : other);
-                    if (args[2] == "on") Game.Wars.Add(pair); else Game.Wars.Remove(pair);
+                    if (args[^1] == "on") Game.Wars.Add(pair); else Game.Wars.Remove(pair);
                     break;
                 case "governor": FindHero(args, 2).GovernorOf = FindSettlement(args[1]).Town; break;
                 default: throw new ArgumentException($"Nothing to set called '{args[0]}'.");
@@ -295,9 +296,15 @@ namespace WomenInCalradia.Host
             Console.WriteLine("Saved.");
         }
 
-        private void Load()
+        private void Load(string[] modules)
         {
             if (_save == null) throw new InvalidOperationException("Nothing is saved.");
+            if (modules.Length > 0)
+            {
+                // The game is restarted with other modules: they are active and the modules load again.
+                ActivateModules(modules);
+                foreach (MBSubModuleBase subModule in _subModules) subModule.OnSubModuleLoad();
+            }
             Mission.Current = null;
             Launch(false);
             Console.WriteLine("Loaded.");

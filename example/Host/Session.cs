@@ -61,7 +61,7 @@ namespace WomenInCalradia.Host
         {
             string module = LayOutGameFolder();
             BasePath.Name = _options.GameFolder;
-            ModuleHelper.SetActiveModules(new[] { "Native", "SandBox" }.Concat(_options.ExtraModules).Append(ModuleId));
+            ActivateModules(_options.ExtraModules);
             MBObjectManager.Instance = new MBObjectManager();
             MBTextManager.Variables.Clear();
             InformationManager.Clear();
@@ -73,6 +73,8 @@ namespace WomenInCalradia.Host
             Campaign.Current = new Campaign(CampaignGameMode.Campaign);
             BuildWorld();
         }
+
+        private static void ActivateModules(IEnumerable<string> extraModules) => ModuleHelper.SetActiveModules(new[] { "Native", "SandBox" }.Concat(extraModules).Append(ModuleId));
 
         /// <summary>Modules/WomeninCalradia with its data and bin/Win64_Shipping_Client, as users install it.</summary>
         private string LayOutGameFolder()
