@@ -18,8 +18,6 @@ namespace TaleWorlds.CampaignSystem
 
     public sealed class Clan : MBObjectBase, IFaction
     {
-        private Kingdom _kingdom;
-
         internal Clan(string stringId, TextObject name)
         {
             StringId = stringId;
@@ -43,16 +41,7 @@ namespace TaleWorlds.CampaignSystem
         public MBReadOnlyList<Town> Fiefs => new MBReadOnlyList<Town>(Settlement.All.Where(s => s.Town != null && s.OwnerClan == this).Select(s => s.Town));
         internal IFaction MapFaction => (IFaction)Kingdom ?? this;
 
-        public Kingdom Kingdom
-        {
-            get => _kingdom;
-            set
-            {
-                _kingdom?.ClanList.Remove(this);
-                _kingdom = value;
-                _kingdom?.ClanList.Add(this);
-            }
-        }
+        public Kingdom Kingdom { get; set; }
 
         /// <summary>Creates and registers a new clan with no members.</summary>
         public static Clan CreateClan(string stringID)
@@ -92,7 +81,6 @@ namespace TaleWorlds.CampaignSystem
 
         public TextObject Name => NameText;
         public Hero Leader { get; internal set; }
-        internal MBReadOnlyList<Clan> ClanList { get; } = new MBReadOnlyList<Clan>();
 
         public bool IsAtWarWith(IFaction other) => Campaign.Current.Wars.Contains(Campaign.Pair(this, other is Clan clan ? clan.MapFaction : other));
     }

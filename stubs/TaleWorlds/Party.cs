@@ -61,9 +61,8 @@ namespace TaleWorlds.CampaignSystem
 {
     public sealed class Army
     {
-        internal Army(TaleWorlds.CampaignSystem.Party.MobileParty leaderParty) { LeaderParty = leaderParty; Parties.Add(leaderParty); }
+        internal Army(TaleWorlds.CampaignSystem.Party.MobileParty leaderParty) { Parties.Add(leaderParty); }
 
-        internal TaleWorlds.CampaignSystem.Party.MobileParty LeaderParty { get; }
         public MBReadOnlyList<TaleWorlds.CampaignSystem.Party.MobileParty> Parties { get; } = new MBReadOnlyList<TaleWorlds.CampaignSystem.Party.MobileParty>();
 
         /// <summary>The parties of an army march together, so every member party is attached.</summary>

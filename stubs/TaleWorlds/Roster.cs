@@ -1,7 +1,6 @@
 // Stand-in for the game, not the game: the items a party carries.
 using System.Collections;
 using System.Collections.Generic;
-using System.Linq;
 using TaleWorlds.Core;
 
 namespace TaleWorlds.Core
@@ -34,8 +33,6 @@ namespace TaleWorlds.CampaignSystem.Roster
             if (index >= 0) _elements.RemoveAt(index);
             if (amount > 0) _elements.Insert(index >= 0 ? index : _elements.Count, new ItemRosterElement(item, amount));
         }
-
-        internal int GetItemNumber(ItemObject item) => _elements.Where(e => e.EquipmentElement.Item == item).Sum(e => e.Amount);
 
         public IEnumerator<ItemRosterElement> GetEnumerator() => _elements.GetEnumerator();
 
