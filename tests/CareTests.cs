@@ -11,24 +11,11 @@ namespace WomenInCalradia.Tests
     /// <summary>Care activities with a partner (stage 1): wounds, stamina, hunting, training, the intimate answers and pregnancy.</summary>
     public class CareTests
     {
-        /// <summary>A partner whose score makes her say yes to the intimate answers (but not yet to the bolder follow-ups).</summary>
-        private static Hero Partner(Play play, string name)
-        {
-            Hero heroine = play.Recruit(name);
-            play.Do($"set relation 100 {name}", "set skill Charm 300");
-            play.Hub(name);
-            play.Say("I feel the same way.");
-            play.Say("Maybe we can meet again later.");
-            return heroine;
-        }
-
-        private static string GreyedReason(string option) => Campaign.Current.ConversationManager.Options.Single(o => o.Text.StartsWith(option)).GreyedReason;
-
         [Fact]
         public void SheTreatsWoundsRestoresStaminaHuntsAndIsTrained()
         {
             using Play play = Play.Start();
-            Hero sonadel = Partner(play, "Sonadel");
+            Hero sonadel = play.Partner("Sonadel");
             CraftingCampaignBehavior crafting = Campaign.Current.GetCampaignBehavior<CraftingCampaignBehavior>();
 
             play.Do("leave", "set hp 50");
@@ -41,7 +28,7 @@ namespace WomenInCalradia.Tests
             // Each need is healed after it is looked at, so that no weekly visit interrupts the waits.
             play.Do("set hp 100", "wait 3", "enter Ashford", "set hp 40 Sonadel");
             play.Hub("Sonadel");
-            Assert.Equal("Medicine skill is required at least 60.", GreyedReason("You seem to be injured."));
+            Assert.Equal("Medicine skill is required at least 60.", Play.GreyedReason("You seem to be injured."));
             play.Say("Maybe we can meet again later.");
             play.Do("set skill Medicine 60", "scene");
             play.Hub("Sonadel");
@@ -65,7 +52,7 @@ namespace WomenInCalradia.Tests
 
             play.Hub("Sonadel");
             play.Say("I think you need weapons training.");
-            Assert.StartsWith("Your one-handed weapon skill level must be 100 or higher", GreyedReason("One-Handed weapon"));
+            Assert.StartsWith("Your one-handed weapon skill level must be 100 or higher", Play.GreyedReason("One-Handed weapon"));
             play.Say("That's all for today's training.");
             play.Say("Maybe we can meet again later.");
             play.Do("set skill OneHanded 100");
@@ -81,7 +68,7 @@ namespace WomenInCalradia.Tests
         public void TheBolderAnswerNeedsTheVirilePerkAndAnIntimateAnswerOnTheMapCanMakeHerPregnant()
         {
             using Play play = Play.Start();
-            Hero sonadel = Partner(play, "Sonadel");
+            Hero sonadel = play.Partner("Sonadel");
             play.Do("leave", "set tier 5", "set gold 1000000", "set fief Greyhold", "set fief Redhaven");
             // Her treatment of the player's wounds; from the third one she offers more, where the bolder answer needs the perk.
             string Treat(string answer)
@@ -89,7 +76,7 @@ namespace WomenInCalradia.Tests
                 play.Do("wait 3", "set hp 50");
                 play.Hub("Sonadel");
                 play.Say("I was injured in a recent battle.");
-                string reason = play.OptionTexts.Contains("I need more treatment time than before.") ? GreyedReason("I need more treatment time than before.") : null;
+                string reason = play.OptionTexts.Contains("I need more treatment time than before.") ? Play.GreyedReason("I need more treatment time than before.") : null;
                 play.Say(answer);
                 play.Do("set hp 100");
                 return reason;

@@ -12,17 +12,11 @@ namespace WomenInCalradia.Tests
         public void PartnersReproachThePlayerForOtherWomenAndForMarryingAnother()
         {
             using Play play = Play.Start();
-            play.Recruit("Sonadel");
             play.Recruit("Anette");
             play.Recruit("Qiana");
-            play.Do("set relation 100 Sonadel", "set relation 100 Anette", "set relation 100 Qiana", "set skill Charm 300", "wait 10");
-            play.Hub("Sonadel");
-            play.Say("I feel the same way.");
-            play.Say("Maybe we can meet again later.");
-            play.Hub("Anette");
-            play.Say("I want to become a little closer to you.");
-            play.Say("It doesn't matter.");
-            play.Say("Maybe we can meet again later.");
+            play.Do("set relation 100 Anette", "set relation 100 Qiana", "wait 10");
+            play.Partner("Sonadel");
+            play.CourtAnother("Anette");
             Assert.Equal(2, Play.Wic("punishment", "Sonadel"));
 
             Assert.Contains("I heard you're getting close with another woman.", play.Hub("Sonadel"));
@@ -40,10 +34,7 @@ namespace WomenInCalradia.Tests
 
             // Courting Qiana while married makes both partners jealous.
             play.Do("set tier 5", "set gold 1000000", "set fief Greyhold");
-            play.Hub("Qiana");
-            play.Say("I want to become a little closer to you.");
-            play.Say("It doesn't matter.");
-            play.Say("Maybe we can meet again later.");
+            play.CourtAnother("Qiana");
             Assert.Contains("You're not cheating on me with another woman, are you?", play.Hub("Anette"));
             Assert.Equal(80, Relation("Anette"));
             play.Say("Maybe we can meet again later.");
@@ -60,12 +51,8 @@ namespace WomenInCalradia.Tests
         public void ABreakUpEndsTheRelationshipOrTheMarriageAndTimeMayReconcile()
         {
             using Play play = Play.Start();
-            play.Recruit("Sonadel");
             play.Recruit("Anette");
-            play.Do("set relation 100 Sonadel", "set skill Charm 300");
-            play.Hub("Sonadel");
-            play.Say("I feel the same way.");
-            play.Say("Maybe we can meet again later.");
+            play.Partner("Sonadel");
             play.Do("wait 7");
 
             play.Hub("Sonadel");

@@ -42,11 +42,8 @@ namespace WomenInCalradia.Tests
             Hero lethwin = Play.Hero("Lethwin");
             play.Do("kill Lethwin");
             Assert.Equal(new[] { 2 }, Mic<List<int>>("deactiveheroes"));
-            play.Do("set gold 300000", "talk Suspicious Peddler");
-            if (play.OptionTexts.Contains("Who are you? What do you do?")) play.Say("Who are you?");
-            play.Say("Hero Spawn");
-            play.Say("Lethwin");
-            play.Say("Please do that.");
+            play.Do("set gold 300000");
+            play.Summon("Lethwin");
             Hero newLethwin = Assert.Single(Hero.AllAliveHeroes, h => h.Template?.StringId == "malfoycustom2_52");
             Assert.Contains(newLethwin, Mic<List<Hero>>("heroes"));
             Assert.DoesNotContain(lethwin, Mic<List<Hero>>("heroes"));

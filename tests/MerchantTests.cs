@@ -13,21 +13,6 @@ namespace WomenInCalradia.Tests
     {
         private static Hero Merchant => Play.Hero("Suspicious Peddler");
 
-        private static string Shop(Play play)
-        {
-            string output = play.Do("talk Suspicious Peddler");
-            return play.OptionTexts.Contains("Who are you? What do you do?") ? output + play.Say("Who are you?") : output;
-        }
-
-        private static void Leave(Play play)
-        {
-            string back = play.OptionTexts.FirstOrDefault(o => o == "Go Back" || o == "It's ridiculously expensive!");
-            if (back != null) play.Say(back);
-            play.Say("That's all for today.");
-        }
-
-        private static string GreyedReason(string option) => Campaign.Current.ConversationManager.Options.First(o => o.Text.StartsWith(option)).GreyedReason;
-
         [Fact]
         public void HeWaitsInTheTavernWhenThePlayerComesAndRoamsTownsNotUnderSiegeKeepingHisAge()
         {
@@ -56,17 +41,17 @@ namespace WomenInCalradia.Tests
         {
             using Play play = Play.Start();
             play.Do("set gold 999");
-            Shop(play);
+            play.Shop();
             play.Say("Ask about rumors");
-            Assert.Equal("1,000 Gold is required for this action. You can only do it five times a day.", GreyedReason("Tell me what you heard."));
-            Leave(play);
+            Assert.Equal("1,000 Gold is required for this action. You can only do it five times a day.", Play.GreyedReason("Tell me what you heard."));
+            play.LeaveShop();
 
             Regex[] kinds = { new Regex("favorite tournament gift|is fine with any gift"), new Regex("prefers someone"), new Regex("^(It is said|It's said)"), new Regex("If you have .* perk|I forgot|hot butter") };
             HashSet<int> heard = new HashSet<int>();
             play.Do("set gold 100000");
             for (int day = 0; day < 20 && heard.Count < kinds.Length; day++)
             {
-                Shop(play);
+                play.Shop();
                 play.Say("Ask about rumors");
                 for (int rumour = 0; rumour < 5; rumour++)
                 {
@@ -75,9 +60,9 @@ namespace WomenInCalradia.Tests
                     heard.Add(Enumerable.Range(0, kinds.Length).Single(k => kinds[k].IsMatch(said)));
                     play.Say("That information will be useful.");
                 }
-                Assert.NotNull(GreyedReason("Tell me what you heard."));
+                Assert.NotNull(Play.GreyedReason("Tell me what you heard."));
                 if (day == 0) Assert.Equal(95000, Hero.MainHero.Gold);
-                Leave(play);
+                play.LeaveShop();
                 play.Do("wait 1");
             }
             Assert.Equal(kinds.Length, heard.Count);
@@ -88,15 +73,15 @@ namespace WomenInCalradia.Tests
         {
             using Play play = Play.Start();
             play.Do("set gold 0");
-            Shop(play);
+            play.Shop();
             play.Say("Anti-Aging Potion");
-            Assert.Equal("This item is priced at 10000 Gold. 10000 Gold is required.", GreyedReason("Suspicious Anti-Aging Potion"));
-            Assert.Equal("This item is priced at 25000 Gold. 25000 Gold is required.", GreyedReason("Anti-Aging Potion"));
-            Assert.Equal("This item is priced at 50000 Gold. 50000 Gold is required.", GreyedReason("Proven Anti-Aging Potion"));
-            Leave(play);
+            Assert.Equal("This item is priced at 10000 Gold. 10000 Gold is required.", Play.GreyedReason("Suspicious Anti-Aging Potion"));
+            Assert.Equal("This item is priced at 25000 Gold. 25000 Gold is required.", Play.GreyedReason("Anti-Aging Potion"));
+            Assert.Equal("This item is priced at 50000 Gold. 50000 Gold is required.", Play.GreyedReason("Proven Anti-Aging Potion"));
+            play.LeaveShop();
 
             play.Do("set gold 10000000");
-            Shop(play);
+            play.Shop();
             play.Say("Anti-Aging Potion");
             play.Say("Suspicious Anti-Aging Potion");
             play.Say("Anti-Aging Potion");
@@ -107,7 +92,7 @@ namespace WomenInCalradia.Tests
             play.Say("Proven Anti-Aging Potion");
             Assert.Equal(10000000 - 35000 - 18 * 50000 - 60000, Hero.MainHero.Gold);
             Assert.Equal(new[] { 1, 1, 19, 0 }, Play.Saved<int[]>("ZALVERO_Merchant", "ChangGGo"));
-            Leave(play);
+            play.LeaveShop();
 
             play.Do("set relation 20 Rhagaea", "talk Rhagaea");
             play.Say("I want to give you an anti-aging potion.");
@@ -132,14 +117,14 @@ namespace WomenInCalradia.Tests
 
             for (int use = 0; use < 18 && Hero.MainHero.Age > 19f; use++)
             {
-                Shop(play);
+                play.Shop();
                 play.Say("(Try the anti-aging potion you have.)");
                 play.Say("Proven Anti-Aging Potion");
                 Assert.True(Hero.MainHero.Age >= 19f);
-                Leave(play);
+                play.LeaveShop();
             }
             Assert.Equal(19f, Hero.MainHero.Age);
-            Shop(play);
+            play.Shop();
             Assert.DoesNotContain("(Try the anti-aging potion you have.)", play.OptionTexts);
         }
 
@@ -148,20 +133,20 @@ namespace WomenInCalradia.Tests
         {
             using Play play = Play.Start();
             play.Do("set gold 1339999");
-            Shop(play);
+            play.Shop();
             string[] pieces = { "Worn Invisible Helmet", "Invisible Helmet", "Fine Invisible Helmet", "Legendary Invisible Helmet", "Worn Invisible Shouler Guards", "Invisible Shouler Guards", "Fine Invisible Shouler Guards", "Legendary Invisible Shouler Guards" };
             foreach (string piece in pieces.Skip(1).Append(pieces[0]))
             {
                 play.Say("Invisible Equipment");
-                if (piece == pieces[0]) Assert.Equal("This item is priced at 30,000 Gold. 30,000 Gold is required.", GreyedReason(piece));
+                if (piece == pieces[0]) Assert.Equal("This item is priced at 30,000 Gold. 30,000 Gold is required.", Play.GreyedReason(piece));
                 else play.Say(piece);
             }
             Assert.Equal(29999, Hero.MainHero.Gold);
             Assert.Equal(7, MobileParty.MainParty.ItemRoster.Count(e => e.EquipmentElement.Item.StringId.StartsWith("wic_")));
             play.Say("It's ridiculously expensive!");
-            Leave(play);
+            play.LeaveShop();
             play.Do("set gold 30000");
-            Shop(play);
+            play.Shop();
             play.Say("Invisible Equipment");
             play.Say(pieces[0]);
             Assert.Equal(0, Hero.MainHero.Gold);
@@ -172,24 +157,18 @@ namespace WomenInCalradia.Tests
         public void HotButterIsSoldOnceAndSoftensTheReproaches()
         {
             using Play play = Play.Start();
-            play.Recruit("Sonadel");
             play.Recruit("Anette");
-            play.Do("set relation 100 Sonadel", "set relation 100 Anette", "set skill Charm 300", "wait 10", "set gold 300000");
-            Shop(play);
+            play.Do("set relation 100 Anette", "wait 10", "set gold 300000");
+            play.Shop();
             play.Say("Jealousy reduction cheese");
             play.Say("I'm going to buy that butter right now.");
             Assert.Equal(0, Hero.MainHero.Gold);
             play.Say("Jealousy reduction cheese");
             Assert.DoesNotContain("I'm going to buy that butter right now.", play.OptionTexts);
-            Leave(play);
+            play.LeaveShop();
 
-            play.Hub("Sonadel");
-            play.Say("I feel the same way.");
-            play.Say("Maybe we can meet again later.");
-            play.Hub("Anette");
-            play.Say("I want to become a little closer to you.");
-            play.Say("It doesn't matter.");
-            play.Say("Maybe we can meet again later.");
+            play.Partner("Sonadel");
+            play.CourtAnother("Anette");
             Assert.Contains("I heard you're getting close with another woman.", play.Hub("Sonadel"));
             Assert.Equal(96, Hero.MainHero.GetRelation(Play.Hero("Sonadel")));
         }
@@ -198,43 +177,35 @@ namespace WomenInCalradia.Tests
         public void SummonsSkipTheLivingCostGoldForTheDeadAndBringHerdisWithTheNavalModule()
         {
             using Play play = Play.Start();
-            Shop(play);
+            play.Shop();
             play.Say("Hero Spawn");
             Assert.DoesNotContain("Sonadel", play.OptionTexts);
             Assert.DoesNotContain("Herdis", play.OptionTexts);
-            Leave(play);
+            play.LeaveShop();
 
             play.Do("kill Sonadel", "set gold 0");
-            Shop(play);
+            play.Shop();
             play.Say("Hero Spawn");
             Assert.Contains("A little extra is needed in this case.", play.Say("Sonadel"));
-            Assert.Equal("200,000 Gold is required for this action.", GreyedReason("Please do that."));
-            Leave(play);
+            Assert.Equal("200,000 Gold is required for this action.", Play.GreyedReason("Please do that."));
+            play.LeaveShop();
             play.Do("set gold 250000", "enter Greyhold", "enter Ashford");
-            Shop(play);
-            play.Say("Hero Spawn");
-            play.Say("Sonadel");
-            play.Say("Please do that.");
-            Leave(play);
+            play.Summon("Sonadel");
             Assert.Equal(50000, Hero.MainHero.Gold);
             Assert.Equal("Ashford", Assert.Single(Hero.AllAliveHeroes, h => h.Template?.StringId == "malfoycustom_0").CurrentSettlement.Name.ToString());
 
             // The naval module added to a running campaign: Herdis never spawned, so she comes for free.
             play.Do("save", "load NavalDLC");
-            Shop(play);
+            play.Shop();
             play.Say("Hero Spawn");
             Assert.Contains("Do you want to spawn that character?", play.Say("Herdis"));
             play.Say("Please do that.");
-            Leave(play);
+            play.LeaveShop();
             Assert.Equal(50000, Hero.MainHero.Gold);
             Hero herdis = Assert.Single(Hero.AllAliveHeroes, h => h.Template?.StringId == "malfoycustom_14");
 
             play.Do("kill " + herdis.StringId, "set gold 200000");
-            Shop(play);
-            play.Say("Hero Spawn");
-            play.Say("Herdis");
-            play.Say("Please do that.");
-            Leave(play);
+            play.Summon("Herdis");
             Assert.Equal(0, Hero.MainHero.Gold);
             Assert.Single(Hero.AllAliveHeroes, h => h.Template?.StringId == "malfoycustom_14");
         }

@@ -102,6 +102,55 @@ namespace WomenInCalradia.Tests
             return hero;
         }
 
+        /// <summary>
+        /// Hires the heroine, makes her like the player (relation 100, the player's charm 300) so that
+        /// she confesses, and accepts: she is at stage 1.
+        /// </summary>
+        internal Hero Partner(string name)
+        {
+            Hero heroine = Recruit(name);
+            Do($"set relation 100 {name}", "set skill Charm 300");
+            Hub(name);
+            Say("I feel the same way.");
+            Say("Maybe we can meet again later.");
+            return heroine;
+        }
+
+        /// <summary>Courts a heroine while the player has another partner, with a score that wins her anyway.</summary>
+        internal void CourtAnother(string name)
+        {
+            Hub(name);
+            Say("I want to become a little closer to you.");
+            Say("It doesn't matter.");
+            Say("Maybe we can meet again later.");
+        }
+
+        /// <summary>Talks to the merchant, getting past his first greeting.</summary>
+        internal string Shop()
+        {
+            string output = Do("talk Suspicious Peddler");
+            return OptionTexts.Contains("Who are you? What do you do?") ? output + Say("Who are you?") : output;
+        }
+
+        internal void LeaveShop()
+        {
+            string back = OptionTexts.FirstOrDefault(o => o == "Go Back" || o == "It's ridiculously expensive!");
+            if (back != null) Say(back);
+            Say("That's all for today.");
+        }
+
+        /// <summary>Has the merchant call the hero forth, paying what he asks.</summary>
+        internal void Summon(string name)
+        {
+            Shop();
+            Say("Hero Spawn");
+            Say(name);
+            Say("Please do that.");
+            LeaveShop();
+        }
+
+        internal static string GreyedReason(string option) => Campaign.Current.ConversationManager.Options.First(o => o.Text.StartsWith(option)).GreyedReason;
+
         /// <summary>Talks to the hero and opens the module's topics.</summary>
         internal string Hub(string name) => Do("talk " + Hero(name).StringId) + Say("There is something to talk about.");
 

@@ -8,18 +8,12 @@ namespace WomenInCalradia.Tests
     /// <summary>The proposal from stage 1 to 2 (failure, persuasion, success and dowry) and the wedding.</summary>
     public class ProposalTests
     {
-        /// <summary>Recruits the heroine and has her confess, which her high score makes certain, and accepts: stage 1.</summary>
         private static Hero Courted(Play play, string name)
         {
-            Hero heroine = play.Recruit(name);
-            play.Do($"set relation 100 {name}", "set skill Charm 300", "wait 7");
-            play.Hub(name);
-            play.Say("I feel the same way.");
-            play.Say("Maybe we can meet again later.");
+            Hero heroine = play.Partner(name);
+            play.Do("wait 7");
             return heroine;
         }
-
-        private static string GreyedReason(string option) => Campaign.Current.ConversationManager.Options.Single(o => o.Text.StartsWith(option)).GreyedReason;
 
         [Fact]
         public void TheProposalFailsOnALowScorePersuadesOnAMiddleOneAndPaysTheDowry()
@@ -43,13 +37,13 @@ namespace WomenInCalradia.Tests
             play.Say("Can you tell me what it is?");
             Assert.Equal(new[] { "Lack of money.", "Clan tier is too low.", "No home." }, play.OptionTexts);
             play.Say("Lack of money.");
-            Assert.Equal("Her Steward skill must be at least 100. (Not Player.)", GreyedReason("So I need you more."));
-            Assert.Equal("Calculating trait is required.", GreyedReason("I am good at discerning"));
+            Assert.Equal("Her Steward skill must be at least 100. (Not Player.)", Play.GreyedReason("So I need you more."));
+            Assert.Equal("Calculating trait is required.", Play.GreyedReason("I am good at discerning"));
             play.Say("With my experience running caravans and workshops");
             play.Say("Clan tier is too low.");
             play.Say("There are many people who like me");
             play.Say("No home.");
-            Assert.Equal("Clan tier must be at least 4.", GreyedReason("Our clan has a great reputation."));
+            Assert.Equal("Clan tier must be at least 4.", Play.GreyedReason("Our clan has a great reputation."));
             play.Say("At least I can help you stay healthy");
             string answer = play.Say("(Waiting for an answer.)");
             Assert.Contains("I've decided to trust you and be with you.", answer);
@@ -96,7 +90,7 @@ namespace WomenInCalradia.Tests
             Assert.Contains("I've been waiting for you to bring that up!", answer);
             Assert.Contains("You received 100000 Golds as a dowry from Sonadel!", answer);
             Assert.Contains("Sonadel: Tell me anything, my love.", play.Say("Maybe we can meet again later.") + play.Hub("Sonadel"));
-            Assert.Equal("It can only be done inside the settlement.", GreyedReason("(Here I begin my wedding to her.)"));
+            Assert.Equal("It can only be done inside the settlement.", Play.GreyedReason("(Here I begin my wedding to her.)"));
             play.Say("Maybe we can meet again later.");
 
             int relation = Hero.MainHero.GetRelation(sonadel);

@@ -131,11 +131,7 @@ namespace WomenInCalradia.Tests
         public void SonadelGivesHerSwordAfterThreeRestsAtTheForge()
         {
             using Play play = Play.Start();
-            play.Recruit("Sonadel");
-            play.Do("set relation 100 Sonadel", "set skill Charm 300");
-            play.Hub("Sonadel");
-            play.Say("I feel the same way.");
-            play.Say("Maybe we can meet again later.");
+            play.Partner("Sonadel");
             for (int rest = 0; rest < 3; rest++)
             {
                 play.Do("wait 4", "set stamina 30");

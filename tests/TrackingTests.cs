@@ -23,11 +23,9 @@ namespace WomenInCalradia.Tests
             play.Do("enter " + town, "talk Sonadel", "1");
             Assert.Equal(town, Wic<string[]>("firstmet")[0]);
 
-            play.Do("wait 3", "hire Sonadel", "set relation 100 Sonadel", "set skill Charm 300");
+            play.Do("wait 3");
+            play.Partner("Sonadel");
             Assert.Equal(0, Wic<CampaignTime[]>("times1")[0].ElapsedDaysUntilNow);
-            play.Hub("Sonadel");
-            play.Say("I feel the same way.");
-            play.Say("Maybe we can meet again later.");
             play.Do("tournament prize_spear");
             Assert.True(Wic<bool[]>("eventcondition")[0]);
             Assert.Equal("prize_spear", Wic<ItemObject>("winitem").StringId);
@@ -35,11 +33,8 @@ namespace WomenInCalradia.Tests
             play.Do("kill Sonadel");
             Assert.Equal(0, Wic<short[]>("stage")[0]);
             Assert.Equal(new[] { 0 }, Wic<List<int>>("deactiveheroes"));
-            play.Do("set gold 300000", "talk Suspicious Peddler");
-            if (play.OptionTexts.Contains("Who are you? What do you do?")) play.Say("Who are you?");
-            play.Say("Hero Spawn");
-            play.Say("Sonadel");
-            play.Say("Please do that.");
+            play.Do("set gold 300000");
+            play.Summon("Sonadel");
             Hero newSonadel = Assert.Single(Hero.AllAliveHeroes, h => h.Template?.StringId == "malfoycustom_0");
             Assert.Contains(newSonadel, Wic<List<Hero>>("heroes"));
             Assert.DoesNotContain(sonadel, Wic<List<Hero>>("heroes"));
@@ -74,12 +69,11 @@ namespace WomenInCalradia.Tests
             Assert.True(child.IsWanderer);
             Assert.Equal(child.IsFemale ? 0 : 30, child.GetSkillValue(DefaultSkills.OneHanded));
 
-            play.Do("set gold 100000", "talk Suspicious Peddler");
-            if (play.OptionTexts.Contains("Who are you? What do you do?")) play.Say("Who are you?");
+            play.Do("set gold 100000");
+            play.Shop();
             play.Say("Anti-Aging Potion");
             play.Say("Suspicious Anti-Aging Potion");
-            play.Say("Go Back");
-            play.Say("That's all for today.");
+            play.LeaveShop();
             play.Do("switch Kally");
             Assert.Equal(Play.Hero("Kally"), Hero.MainHero);
             Assert.Equal(0, Wic<short>("hidesuccess"));
