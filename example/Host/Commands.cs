@@ -32,7 +32,7 @@ namespace WomenInCalradia.Host
         private static readonly Command[] CommandList =
         {
             new Command("help", "lists the commands", (s, a) => s.Help()),
-            new Command("heroes", "lists every hero: where, relation, hit points, pregnancy, and the module's progress", (s, a) => s.ListHeroes()),
+            new Command("heroes", "lists every hero: where, relation, hit points, body, hair, spouse, pregnancy, and the module's progress", (s, a) => s.ListHeroes()),
             new Command("status", "shows the date, the player, clan, party, items, skills, stamina and the merchant's counters", (s, a) => s.Status()),
             new Command("enter <settlement>", "the player's party enters a settlement", (s, a) => s.Enter(a)),
             new Command("leave", "the player's party leaves its settlement", (s, a) => s.Leave()),
@@ -121,6 +121,8 @@ namespace WomenInCalradia.Host
                 string line = $"{i + 1,3}. {hero.Name} [{hero.Template?.StringId ?? hero.StringId}] {(hero.IsFemale ? "F" : "M")} {(int)hero.Age}y {hero.Occupation}, clan {hero.Clan?.Name.ToString() ?? "-"}{(hero.CompanionOf != null ? " (companion)" : "")}, {where}";
                 if (hero != Hero.MainHero) line += $", relation {Hero.MainHero.GetRelation(hero)}";
                 line += $", hp {hero.HitPoints}/{hero.MaxHitPoints}";
+                if (hero.StaticBodyProperties.Key != null) line += $", body {hero.StaticBodyProperties}";
+                if (hero.Hair != default) line += $", hair {hero.Hair.Hair}/{hero.Hair.Beard}/{hero.Hair.Tattoo}";
                 if (hero.Spouse != null) line += $", spouse {hero.Spouse.Name}";
                 if (hero.IsPregnant) line += $", pregnant by {Game.GetCampaignBehavior<PregnancyCampaignBehavior>()?.FatherOfChildOf(hero)?.Name.ToString() ?? "-"}";
                 if (hero.Mother != null) line += $", child of {hero.Mother.Name}";
