@@ -47,12 +47,12 @@ namespace WomenInCalradia.Host
             new Command("kill <hero>", "a hero is killed", (s, a) => KillCharacterAction.ApplyByMurder(s.FindHero(a, 0))),
             new Command("tournament <item>", "the player wins the tournament of the current town, with that prize", (s, a) => s.Tournament(a)),
             new Command("hideout", "the player wins a hideout fight", (s, a) => s.Hideout()),
-            new Command("caravan <hero>", "the player's clan creates a caravan led by a hero", (s, a) => MobilePartyCreator.Create(Clan.PlayerClan, s.FindHero(a, 0), true)),
-            new Command("lordparty <hero>", "the player's clan creates a party led by a hero", (s, a) => MobilePartyCreator.Create(Clan.PlayerClan, s.FindHero(a, 0), false)),
+            new Command("caravan <hero>", "the player's clan creates a caravan led by a hero", (s, a) => s.NewParty(a, true)),
+            new Command("lordparty <hero>", "the player's clan creates a party led by a hero", (s, a) => s.NewParty(a, false)),
             new Command("army <hero>", "the player's party forms an army with the party that a hero leads", (s, a) => s.FormArmy(a)),
-            new Command("kingdom <name>", "the player's clan founds a kingdom", (s, a) => CreateKingdomAction.Apply(Clan.PlayerClan, new TextObject(string.Join(" ", a)))),
+            new Command("kingdom <name>", "the player's clan founds a kingdom", (s, a) => Console.WriteLine($"{CreateKingdomAction.Apply(Clan.PlayerClan, new TextObject(string.Join(" ", a))).Name} is founded.")),
             new Command("desert", "the player deserts a battle", (s, a) => s.Desert()),
-            new Command("switch <hero>", "the player goes on as another hero", (s, a) => ChangePlayerCharacterAction.Apply(s.FindHero(a, 0))),
+            new Command("switch <hero>", "the player goes on as another hero", (s, a) => s.Switch(a)),
             new Command("give <item> <n>", "adds n of an item to the party (a negative n removes)", (s, a) => s.Give(a)),
             new Command("set gold <n>", "sets the player's gold", (s, a) => s.Set(a)),
             new Command("set skill <skill> <n> [hero]", "sets a skill of the player (or of a hero)", null),
@@ -237,6 +237,18 @@ namespace WomenInCalradia.Host
         {
             Console.WriteLine("The hideout is cleared.");
             CampaignEvents.OnHideoutBattleCompletedEvent.Invoke(BattleSideEnum.Attacker, new HideoutEventComponent(new MapEvent(BattleSideEnum.Attacker)));
+        }
+
+        private void NewParty(string[] args, bool isCaravan)
+        {
+            MobileParty party = MobilePartyCreator.Create(Clan.PlayerClan, FindHero(args, 0), isCaravan);
+            Console.WriteLine($"{party.LeaderHero.Name} leads a new {(isCaravan ? "caravan" : "party")} of the {Clan.PlayerClan.Name} clan.");
+        }
+
+        private void Switch(string[] args)
+        {
+            ChangePlayerCharacterAction.Apply(FindHero(args, 0));
+            Console.WriteLine($"You now play as {Hero.MainHero.Name}.");
         }
 
         private void FormArmy(string[] args)

@@ -110,7 +110,7 @@ namespace TaleWorlds.CampaignSystem
 
         public void OnClanChangedKingdom(Clan clan, Kingdom oldKingdom, Kingdom newKingdom, ChangeKingdomAction.ChangeKingdomActionDetail detail, bool showNotification = true)
         {
-            if (showNotification) Console.WriteLine($"[log] The {clan.Name} clan has joined the {newKingdom?.Name}.");
+            if (showNotification) Console.WriteLine($"[log] The {clan.Name} clan has joined {newKingdom?.Name}.");
         }
     }
 }
