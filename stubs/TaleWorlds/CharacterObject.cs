@@ -49,14 +49,12 @@ namespace TaleWorlds.CampaignSystem
                 Level = 10,
             };
             hero.SetNewOccupation(template.Occupation);
-            hero.SetBirthDay(HeroHelperBirthDay(age >= 0 ? age : template.Age));
+            hero.SetBirthDay(Helpers.HeroHelper.GetRandomBirthDayForAge(age >= 0 ? age : template.Age));
             hero.UpdateHomeSettlement();
             Campaign.Current.Heroes.Add(hero);
             CampaignEvents.HeroCreated.Invoke(hero, false);
             return hero;
         }
-
-        private static CampaignTime HeroHelperBirthDay(float age) => Helpers.HeroHelper.GetRandomBirthDayForAge(age);
 
         /// <summary>A child born to a mother: in the father's clan (else the mother's), with a tenth of its parents' skills.</summary>
         internal static Hero DeliverOffSpring(Hero mother, Hero father)

@@ -132,8 +132,6 @@ namespace TaleWorlds.CampaignSystem
             set { _mother?.Children.Remove(this); _mother = value; value?.Children.Add(this); }
         }
 
-        internal CampaignTime BirthDay => _birthDay;
-
         public void SetBirthDay(CampaignTime birthday) => _birthDay = birthday;
 
         public void SetName(TextObject fullName, TextObject firstName)
