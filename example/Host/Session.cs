@@ -67,7 +67,6 @@ namespace WomenInCalradia.Host
             InformationManager.Clear();
             Mission.Current = null;
             PlayerEncounter.Current = null;
-            CampaignEvents.ClearListeners();
             RegisterGameData();
             LoadModule(module);
             Campaign.Current = new Campaign(CampaignGameMode.Campaign);
