@@ -114,5 +114,25 @@ namespace WomenInCalradia.Tests
             Assert.Contains("I promise I will become someone worthy of you, Captain.", play.Say("I feel the same way."));
             Assert.Equal(1, Play.Wic("stage", "Qiana"));
         }
+
+        [Fact]
+        public void AHeroineWhoMarriesALordOfThePlayersKingdomLosesHerStageButKeepsTheHub()
+        {
+            using Play play = Play.Start();
+            Hero sonadel = play.Partner("Sonadel");
+            play.Recruit("Sir Vitomir");
+            play.Do("kingdom Aldric's Realm", "set fief Stonebridge");
+            play.Do("talk Sir Vitomir");
+            play.Say("There is something to talk about.");
+            play.Say("You look like you have something to tell me.");
+            play.Say("The support of the nobles will benefit the kingdom.");
+            play.Say("Maybe next time.");
+
+            play.Do("marry Sir Radovan and Sonadel");
+            Assert.Equal("Rubin", sonadel.Clan.Name.ToString());
+            Assert.True(sonadel.IsLord);
+            Assert.Equal(0, Play.Wic("stage", "Sonadel"));
+            Assert.Contains("Sonadel: Yes, Captain?", play.Hub("Sonadel"));
+        }
     }
 }

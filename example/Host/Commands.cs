@@ -43,7 +43,7 @@ namespace WomenInCalradia.Host
             new Command("answer <1|2>", "answers the popup with its first or second button", (s, a) => s.Answer(a)),
             new Command("wait <days>", "the party waits that many days (daily and weekly ticks); a popup stops the wait", (s, a) => s.Wait(a)),
             new Command("hire <hero>", "hires a hero as a companion of the player's clan", (s, a) => s.Hire(a)),
-            new Command("marry <hero>", "the player marries a hero", (s, a) => MarriageAction.Apply(Hero.MainHero, s.FindHero(a, 0))),
+            new Command("marry <hero> [and <hero>]", "the player marries a hero (or two heroes marry each other)", (s, a) => s.Marry(a)),
             new Command("kill <hero>", "a hero is killed", (s, a) => KillCharacterAction.ApplyByMurder(s.FindHero(a, 0))),
             new Command("tournament <item>", "the player wins the tournament of the current town, with that prize", (s, a) => s.Tournament(a)),
             new Command("hideout", "the player wins a hideout fight", (s, a) => s.Hideout()),
@@ -237,6 +237,13 @@ namespace WomenInCalradia.Host
         {
             Console.WriteLine("The hideout is cleared.");
             CampaignEvents.OnHideoutBattleCompletedEvent.Invoke(BattleSideEnum.Attacker, new HideoutEventComponent(new MapEvent(BattleSideEnum.Attacker)));
+        }
+
+        private void Marry(string[] args)
+        {
+            int and = Array.IndexOf(args, "and");
+            if (and < 0) MarriageAction.Apply(Hero.MainHero, FindHero(args, 0));
+            else MarriageAction.Apply(FindHero(args.Take(and).ToArray(), 0), FindHero(args, and + 1));
         }
 
         private void NewParty(string[] args, bool isCaravan)

@@ -117,19 +117,17 @@ namespace TaleWorlds.CampaignSystem.Actions
 
     internal static class MarriageAction
     {
-        /// <summary>The two marry; the player's spouse joins the player's clan.</summary>
+        /// <summary>The two marry; the second joins the first one's clan as one of its lords, but the player stays in the player's clan.</summary>
         internal static void Apply(Hero firstHero, Hero secondHero)
         {
             CampaignEvents.BeforeHeroesMarried.Invoke(firstHero, secondHero, true);
             firstHero.Spouse = secondHero;
             secondHero.Spouse = firstHero;
-            Hero joining = firstHero == Hero.MainHero ? secondHero : firstHero == Hero.MainHero ? null : secondHero == Hero.MainHero ? firstHero : null;
-            if (joining != null)
-            {
-                joining.CompanionOf = null;
-                joining.Clan = Clan.PlayerClan;
-                joining.UpdateHomeSettlement();
-            }
+            Hero joining = secondHero == Hero.MainHero ? firstHero : secondHero;
+            joining.CompanionOf = null;
+            joining.Clan = (joining == firstHero ? secondHero : firstHero).Clan;
+            joining.SetNewOccupation(Occupation.Lord);
+            joining.UpdateHomeSettlement();
             ChangeRomanticStateAction.Apply(firstHero, secondHero, Romance.RomanceLevelEnum.Marriage);
             Console.WriteLine($"[log] {firstHero.Name} and {secondHero.Name} are married.");
         }
