@@ -122,8 +122,7 @@ namespace WomenInCalradia.Tests
             Hero sonadel = play.Partner("Sonadel");
             play.Recruit("Sir Vitomir");
             play.Do("kingdom Aldric's Realm", "set fief Stonebridge");
-            play.Do("talk Sir Vitomir");
-            play.Say("There is something to talk about.");
+            play.Hub("Sir Vitomir");
             play.Say("You look like you have something to tell me.");
             play.Say("The support of the nobles will benefit the kingdom.");
             play.Say("Maybe next time.");
