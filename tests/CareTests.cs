@@ -62,6 +62,14 @@ namespace WomenInCalradia.Tests
             Assert.InRange(sonadel.GetSkillValue(DefaultSkills.OneHanded), 10, 29);
             play.Say("That's all for today's training.");
             Assert.DoesNotContain("I think you need weapons training.", play.OptionTexts);
+            play.Say("Maybe we can meet again later.");
+
+            // In a scene where she has no agent, as she leads a party elsewhere, she is healed all the same.
+            play.Do("wait 3", "lordparty Sonadel", "enter Ashford", "set hp 40 Sonadel", "scene");
+            play.Hub("Sonadel");
+            play.Say("You seem to be injured.");
+            play.Say("Can I take a look myself?");
+            Assert.Equal(73, sonadel.HitPoints);
         }
 
         [Fact]

@@ -113,7 +113,7 @@ namespace Women_In_Calradia
         {
             // times3 is reset only when an alert is actually shown. A visit to a hideout or other
             // settlement type leaves the timer running.
-            if (times3[iswho].ElapsedDaysUntilNow > 4.0f && (stage[iswho] != -1 && stage[iswho] != 2 || stage[iswho] != 3))
+            if (times3[iswho].ElapsedDaysUntilNow > 4.0f && (stage[iswho] != -1 && stage[iswho] != 2 && stage[iswho] != 3))
             {
                 if (Mission.Current != null && Hero.OneToOneConversationHero.CurrentSettlement != null)
                 {

@@ -315,10 +315,10 @@ namespace Women_In_Calradia
         void WIC11_R2()
         {
             InformationManager.DisplayMessage(new InformationMessage(new TextObject("{=mfywicsm37}Her health has been restored by 33%.").ToString()));
-            if (Mission.Current != null) {
+            if (Mission.Current != null && Mission.Current.Agents.Exists(agent => agent.GetScriptedFlags() == Agent.AIScriptedFrameFlags.InConversation)) {
                 int tempHealth = Math.Min(Hero.OneToOneConversationHero.MaxHitPoints, Hero.OneToOneConversationHero.HitPoints + Hero.OneToOneConversationHero.MaxHitPoints / 3);
                 // The healed agent is the first agent whose scripted flags equal InConversation
-                // exactly. If none matches, Find returns null and setting Health throws.
+                // exactly. If none matches, she is healed as outside a mission.
                 Mission.Current.Agents.Find(agent => agent.GetScriptedFlags() == Agent.AIScriptedFrameFlags.InConversation).Health = tempHealth;
             }
             else{ Hero.OneToOneConversationHero.Heal(Hero.OneToOneConversationHero.MaxHitPoints / 3, false); }
@@ -346,7 +346,7 @@ namespace Women_In_Calradia
             InformationManager.DisplayMessage(new InformationMessage(new TextObject("{=mfywicsm29}She seems to like.").ToString()));
             ZALVERO_Library.AlertMessage(3, Hero.OneToOneConversationHero);
             InformationManager.DisplayMessage(new InformationMessage(tempstring));
-            if (Mission.Current != null) {
+            if (Mission.Current != null && Mission.Current.Agents.Exists(agent => agent.GetScriptedFlags() == Agent.AIScriptedFrameFlags.InConversation)) {
                 int tempHealth = Math.Min(Hero.OneToOneConversationHero.MaxHitPoints, Hero.OneToOneConversationHero.HitPoints + Hero.OneToOneConversationHero.MaxHitPoints / 2);
                 Mission.Current.Agents.Find(agent => agent.GetScriptedFlags() == Agent.AIScriptedFrameFlags.InConversation).Health = tempHealth;
             }
