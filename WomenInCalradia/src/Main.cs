@@ -33,10 +33,10 @@ namespace Women_In_Calradia
                 CampaignGameStarter starter = (CampaignGameStarter)gameStarterObject;
                 // The stock companion and grievance behaviours are removed before the replacements
                 // are added. Each removal is skipped if that behaviour is absent.
-                var remove = starter.CampaignBehaviors.OfType<CompanionsCampaignBehavior>().FirstOrDefault();
-                if (remove != null) starter.RemoveBehavior(remove);
-                var remove2 = starter.CampaignBehaviors.OfType<CompanionGrievanceBehavior>().FirstOrDefault();
-                if (remove2 != null) starter.RemoveBehavior(remove2);
+                var companionsBehavior = starter.CampaignBehaviors.OfType<CompanionsCampaignBehavior>().FirstOrDefault();
+                if (companionsBehavior != null) starter.RemoveBehavior(companionsBehavior);
+                var grievanceBehavior = starter.CampaignBehaviors.OfType<CompanionGrievanceBehavior>().FirstOrDefault();
+                if (grievanceBehavior != null) starter.RemoveBehavior(grievanceBehavior);
 
 
                 starter.AddBehavior(new ZALVERO_TWKhajiit());

@@ -24,23 +24,21 @@ namespace Women_In_Calradia
             {
                 // The assembly is loaded explicitly from this module's bin folder before MCMConfig
                 // is constructed.
-                Assembly DLL = Assembly.LoadFrom(Path.Combine(ModuleHelper.GetModuleFullPath("WomeninCalradia"), "bin", "Win64_Shipping_Client", "Women In Calradia MCM.dll"));
+                Assembly.LoadFrom(Path.Combine(ModuleHelper.GetModuleFullPath("WomeninCalradia"), "bin", "Win64_Shipping_Client", "Women In Calradia MCM.dll"));
 
                 new MCMConfig();
 
                 MCM_Mode = true;
             }
 
-            XMLConfig object1;
             using (XmlReader reader = XmlReader.Create(filepath))
             {
                 reader.MoveToContent();
                 // The root element name is taken from the file itself, so the XML root may have
                 // any name.
                 XmlSerializer deserializer = new XmlSerializer(typeof(XMLConfig), new XmlRootAttribute { ElementName = reader.Name });
-                object1 = (XMLConfig)deserializer.Deserialize(reader);
+                XMLConfig.Instance = (XMLConfig)deserializer.Deserialize(reader);
             }
-            XMLConfig.Instance = object1;
 
             // Settings.Instance is not assigned here; the caller stores this return value into it.
             return Settings.Instance;

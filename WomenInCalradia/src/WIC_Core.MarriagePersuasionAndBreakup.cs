@@ -129,7 +129,7 @@ namespace Women_In_Calradia
             // the limit of 15. For example, bonus[4] = 4 becomes 12, which counts as a weak point,
             // while 5 becomes 15, which does not. Slots 0, 1 and 7 are copied but never searched.
             int[] weaks = new int[] { bonus[0], bonus[1], bonus[2], bonus[3], bonus[4] * 3, bonus[5] * 3, bonus[6] * 3, bonus[7] };
-            int walas = 0;
+            int weakest = 0;
 
             // The weak list is rebuilt from scratch, so answers from an earlier round do not carry
             // over.
@@ -144,17 +144,17 @@ namespace Women_In_Calradia
             {
                 // 500 is above any expected value, so the first slot checked always becomes the
                 // starting minimum.
-                int u = 500;
+                int lowest = 500;
                 for (int v = 2; v < 7; v++)
                 {
-                    if(u > weaks[v])
+                    if(lowest > weaks[v])
                     {
-                        u = weaks[v];
-                        walas = v;
+                        lowest = weaks[v];
+                        weakest = v;
                     }
                 }
 
-                if(weaks[walas] < 15)
+                if(weaks[weakest] < 15)
                 {               
                     if (done[0])
                     {
@@ -168,11 +168,11 @@ namespace Women_In_Calradia
                     {
                         done[2] = false;
                     }
-                    weak.Add(walas);
+                    weak.Add(weakest);
                 }
                 // The chosen slot is set to 999 so the next pass skips it and finds the next
                 // lowest.
-                weaks[walas] = 999;
+                weaks[weakest] = 999;
             }
 
             // done[2] is still true only when two or fewer weak points were found, and then the
@@ -1283,9 +1283,9 @@ namespace Women_In_Calradia
 
                 if(pd < 100)
                 {
-                    int lala = random.Next(pd);
+                    int roll = random.Next(pd);
 
-                    if(lala == 0)
+                    if(roll == 0)
                     {
                         pmode = 1;
                     }

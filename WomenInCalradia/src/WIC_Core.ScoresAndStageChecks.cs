@@ -334,7 +334,7 @@ namespace Women_In_Calradia
             // Money, tier and fief parts are tripled here only, so that their smaller caps of 10
             // can compete with the caps of 30. Money at 10 becomes 30. bonus itself is not
             // changed.
-            int[] whokj = new int[] { bonus[0], bonus[1], bonus[2], bonus[3], bonus[4] * 3, bonus[5] * 3, bonus[6] * 3, bonus[7] }; // money or clan +33, actually my goal is pick bonus+33 on random two list
+            int[] weightedBonus = new int[] { bonus[0], bonus[1], bonus[2], bonus[3], bonus[4] * 3, bonus[5] * 3, bonus[6] * 3, bonus[7] }; // money or clan +33, actually my goal is pick bonus+33 on random two list
             int index = 0;
             List<int> areyou = new List<int>();
             // Seven passes. Each takes the largest remaining entry from 1 to 7 and then zeroes it,
@@ -346,9 +346,9 @@ namespace Women_In_Calradia
 
                 for (int j = 1; j < 8; j++)
                 {
-                    if (big < whokj[j])
+                    if (big < weightedBonus[j])
                     {
-                        big = whokj[j];
+                        big = weightedBonus[j];
                         index = j; //who is selected
                     }
                 }
@@ -356,12 +356,12 @@ namespace Women_In_Calradia
                 // Only parts worth at least 15 after tripling can be chosen, and indexes 4 and 6
                 // are never added. So strong can only be 1, 2, 3, 5 or 7, which matches the
                 // IsStrong checks below.
-                if (whokj[index] >= 15 && index != 0 && index != 4 && index != 6) //select 2 something
+                if (weightedBonus[index] >= 15 && index != 0 && index != 4 && index != 6) //select 2 something
                 {
                     areyou.Add(index);
                 }
 
-                whokj[index] = 0;
+                weightedBonus[index] = 0;
             }
 
             if (!areyou.IsEmpty())

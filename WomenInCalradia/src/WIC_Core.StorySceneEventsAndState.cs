@@ -328,33 +328,33 @@ namespace Women_In_Calradia
 		/// supplies the name and portrait in the notices. Zero counts as a decrease and shows "(-
 		/// 0)".
 		/// </summary>
-		private void AlertMessage(int a, Hero hero)
+		private void AlertMessage(int amount, Hero hero)
 		{
-			// Relation is set to the current value plus a, so a = -5 on a relation of 12 leaves it
-			// at 7.
-			Hero.MainHero.SetPersonalRelation(Hero.OneToOneConversationHero, Hero.MainHero.GetRelation(Hero.OneToOneConversationHero) + a);
-			if (a > 0)
+			// Relation is set to the current value plus amount, so amount = -5 on a relation of 12
+			// leaves it at 7.
+			Hero.MainHero.SetPersonalRelation(Hero.OneToOneConversationHero, Hero.MainHero.GetRelation(Hero.OneToOneConversationHero) + amount);
+			if (amount > 0)
 			{
 				TextObject textObject = new TextObject("{=mfywicsm27}Your relationship with {Hero} has increased. (+ {MalValue})", null);
 				textObject.SetTextVariable("Hero", hero.Name);
-				textObject.SetTextVariable("MalValue", a);
+				textObject.SetTextVariable("MalValue", amount);
 				MBInformationManager.AddQuickInformation(textObject, 1000, hero.CharacterObject, null);
 			}
 			else
 			{
 				TextObject textObject2 = new TextObject("{=mfywicsm28}Your relationship with {Hero} has decreased. (- {MalValue})", null);
 				textObject2.SetTextVariable("Hero", hero.Name);
-				textObject2.SetTextVariable("MalValue", Math.Abs(a));
+				textObject2.SetTextVariable("MalValue", Math.Abs(amount));
 				MBInformationManager.AddQuickInformation(textObject2, 1000, hero.CharacterObject, null);
 			}
 			// The extra like or dislike line appears only for a change of at least 5 in size;
 			// smaller changes show just the number.
-			if (a >= 5)
+			if (amount >= 5)
 			{
 				string message = new TextObject("{=mfywicsm29}She seems to like.", null).ToString();
 				TaleWorlds.Library.InformationManager.DisplayMessage(new TaleWorlds.Library.InformationMessage(message));
 			}
-			if (a <= -5)
+			if (amount <= -5)
 			{
 				string message2 = new TextObject("{=mfywicsm30}She seems to dislike.", null).ToString();
 				TaleWorlds.Library.InformationManager.DisplayMessage(new TaleWorlds.Library.InformationMessage(message2));

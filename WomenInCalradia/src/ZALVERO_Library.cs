@@ -874,7 +874,7 @@ namespace Women_In_Calradia
 
         /// <summary>
         /// Reports whether a potion of the given stage can be used. Stages 0 to 2 check that kind's
-        /// remaining count in ChangGGo. Stage 3 is true when the hero is older than 19 and holds
+        /// remaining count in Inventory. Stage 3 is true when the hero is older than 19 and holds
         /// any of the three kinds. Other stages return false.
         /// </summary>
         internal static bool ZALVERO_HasAntiAging(int stage, ZALVERO_Merchant _Merchant, Hero hero = null)
@@ -882,21 +882,21 @@ namespace Women_In_Calradia
             switch (stage)
             {
                 case 0:
-                    if (_Merchant.ChangGGo[0] > 0)
+                    if (_Merchant.Inventory[0] > 0)
                     {
                         return true;
                     }
                     return false;
 
                 case 1:
-                    if (_Merchant.ChangGGo[1] > 0)
+                    if (_Merchant.Inventory[1] > 0)
                     {
                         return true;
                     }
                     return false;
 
                 case 2:
-                    if (_Merchant.ChangGGo[2] > 0)
+                    if (_Merchant.Inventory[2] > 0)
                     {
                         return true;
                     }
@@ -909,15 +909,15 @@ namespace Women_In_Calradia
                     // result to at least 19.
                     if (hero.Age > 19f)
                     {
-                        if (_Merchant.ChangGGo[0] > 0)
+                        if (_Merchant.Inventory[0] > 0)
                         {
                             return true;
                         }
-                        else if (_Merchant.ChangGGo[1] > 0)
+                        else if (_Merchant.Inventory[1] > 0)
                         {
                             return true;
                         }
-                        else if (_Merchant.ChangGGo[2] > 0)
+                        else if (_Merchant.Inventory[2] > 0)
                         {
                             return true;
                         }
@@ -951,7 +951,7 @@ namespace Women_In_Calradia
                 case 0:
                     // The potion is consumed before the roll, so a "nothing happened" outcome
                     // still costs one.
-                    _Merchant.ChangGGo[0] = _Merchant.ChangGGo[0] - 1;
+                    _Merchant.Inventory[0] = _Merchant.Inventory[0] - 1;
                     // Stage 0 outcome: Random1 of 0 or 1 ages the hero up by Random3, 2 to 7 makes
                     // the hero younger by Random2, anything else changes nothing.
                     if (Random1 >= 0 && Random1 <= 1)
@@ -972,7 +972,7 @@ namespace Women_In_Calradia
                 case 1:
                     // Stage 1 outcome: only Random1 of 0 ages the hero up, 1 to 7 makes the hero
                     // younger by Random3, anything else changes nothing.
-                    _Merchant.ChangGGo[1] = _Merchant.ChangGGo[1] - 1;
+                    _Merchant.Inventory[1] = _Merchant.Inventory[1] - 1;
                     if (Random1 == 0)
                     {
                         newage = hero.Age + Random2;
@@ -991,7 +991,7 @@ namespace Women_In_Calradia
                 case 2:
                     // Stage 2 outcome: it never ages the hero up; Random1 of 0 to 7 makes the hero
                     // younger by Random3, anything else changes nothing.
-                    _Merchant.ChangGGo[2] = _Merchant.ChangGGo[2] - 1;
+                    _Merchant.Inventory[2] = _Merchant.Inventory[2] - 1;
                     if (Random1 >= 0 && Random1 <= 7)
                     {
                         newage = hero.Age - Random3;
@@ -1029,7 +1029,7 @@ namespace Women_In_Calradia
         /// </summary>
         internal static bool ZALVERO_Anti0_Remain(out TextObject text)
         {
-            int number = Campaign.Current.GetCampaignBehavior<ZALVERO_Merchant>().ChangGGo[0];
+            int number = Campaign.Current.GetCampaignBehavior<ZALVERO_Merchant>().Inventory[0];
 
             text = new TextObject(number.ToString());
             return true;
@@ -1037,7 +1037,7 @@ namespace Women_In_Calradia
 
         internal static bool ZALVERO_Anti1_Remain(out TextObject text)
         {
-            int number = Campaign.Current.GetCampaignBehavior<ZALVERO_Merchant>().ChangGGo[1];
+            int number = Campaign.Current.GetCampaignBehavior<ZALVERO_Merchant>().Inventory[1];
 
             text = new TextObject(number.ToString());
             return true;
@@ -1045,7 +1045,7 @@ namespace Women_In_Calradia
 
         internal static bool ZALVERO_Anti2_Remain(out TextObject text)
         {
-            int number = Campaign.Current.GetCampaignBehavior<ZALVERO_Merchant>().ChangGGo[2];
+            int number = Campaign.Current.GetCampaignBehavior<ZALVERO_Merchant>().Inventory[2];
 
             text = new TextObject(number.ToString());
             return true;
@@ -1241,23 +1241,23 @@ namespace Women_In_Calradia
         /// </summary>
         internal static bool ZALVERO_HowLong(string firstmet, CampaignTime firstmettime)
         {
-            TextObject short1;
+            TextObject comment;
 
             // Both branches set Settlement, and the chosen text is published as Howlongcomment for
             // the dialog to use.
             if (firstmettime.ElapsedYearsUntilNow < 1f)
             {
-                short1 = new TextObject("{=mfywicst75}We met for the first time in {Settlement}. We've worked together for {Days} days.");
+                comment = new TextObject("{=mfywicst75}We met for the first time in {Settlement}. We've worked together for {Days} days.");
                 MBTextManager.SetTextVariable("Days", (int)firstmettime.ElapsedDaysUntilNow);
             }
             else
             {
-                short1 = new TextObject("{=mfywicst76}We met for the first time in {Settlement}. We've worked together for {Years} years.");
+                comment = new TextObject("{=mfywicst76}We met for the first time in {Settlement}. We've worked together for {Years} years.");
                 MBTextManager.SetTextVariable("Years", (int)firstmettime.ElapsedYearsUntilNow);
             }
             MBTextManager.SetTextVariable("Settlement", firstmet, false);
 
-            MBTextManager.SetTextVariable("Howlongcomment", short1);
+            MBTextManager.SetTextVariable("Howlongcomment", comment);
             return true;
         }
 
@@ -1266,56 +1266,56 @@ namespace Women_In_Calradia
         /// </summary>
         internal static bool ZALVERO_HowLongMarried(string marriedposition, CampaignTime marriedtime)
         {
-            TextObject short1;
+            TextObject comment;
 
             if (marriedtime.ElapsedYearsUntilNow < 1f)
             {
-                short1 = new TextObject("{=mfywicst77}We got married in {Settlement}. We have been married for {Days} days.");
+                comment = new TextObject("{=mfywicst77}We got married in {Settlement}. We have been married for {Days} days.");
                 MBTextManager.SetTextVariable("Days", (int)marriedtime.ElapsedDaysUntilNow);
             }
             else
             {
-                short1 = new TextObject("{=mfywicst78}We got married in {Settlement}. We have been married for {Years} years.");
+                comment = new TextObject("{=mfywicst78}We got married in {Settlement}. We have been married for {Years} years.");
                 MBTextManager.SetTextVariable("Years", (int)marriedtime.ElapsedYearsUntilNow);
             }
             MBTextManager.SetTextVariable("Settlement", marriedposition, false);
 
-            MBTextManager.SetTextVariable("Howmarriedcomment", short1);
+            MBTextManager.SetTextVariable("Howmarriedcomment", comment);
             return true;
         }
 
 
         /// <summary>
-        /// Changes the relation by a and shows a notice. Zero counts as a decrease and shows "- 0".
+        /// Changes the relation by amount and shows a notice. Zero counts as a decrease and shows "- 0".
         /// Female heroes also get a mood line when the change is 5 or more in either direction.
         /// </summary>
-        internal static void AlertMessage(int a, Hero hero)
+        internal static void AlertMessage(int amount, Hero hero)
         {
-            // Writes the relation as current value plus a; any bounds are left to
+            // Writes the relation as current value plus amount; any bounds are left to
             // SetPersonalRelation.
-            Hero.MainHero.SetPersonalRelation(hero, Hero.MainHero.GetRelation(hero) + a);
-            if (a > 0)
+            Hero.MainHero.SetPersonalRelation(hero, Hero.MainHero.GetRelation(hero) + amount);
+            if (amount > 0)
             {
                 TextObject textObject = new TextObject("{=mfywicsm27}Your relationship with {Hero} has increased. (+ {MalValue})", null);
                 textObject.SetTextVariable("Hero", hero.Name);
-                textObject.SetTextVariable("MalValue", a);
+                textObject.SetTextVariable("MalValue", amount);
                 MBInformationManager.AddQuickInformation(textObject, 1000, hero.CharacterObject, null, "");
             }
             else
             {
                 TextObject textObject = new TextObject("{=mfywicsm28}Your relationship with {Hero} has decreased. (- {MalValue})", null);
                 textObject.SetTextVariable("Hero", hero.Name);
-                textObject.SetTextVariable("MalValue", Math.Abs(a));
+                textObject.SetTextVariable("MalValue", Math.Abs(amount));
                 MBInformationManager.AddQuickInformation(textObject, 1000, hero.CharacterObject, null, "");
             }
             if (hero.IsFemale)
             {
-                if (a >= 5)
+                if (amount >= 5)
                 {
                     InformationManager.DisplayMessage(new InformationMessage(new TextObject("{=mfywicsm29}She seems to like.").ToString()));
                     return;
                 }
-                else if (a <= -5)
+                else if (amount <= -5)
                 {
                     InformationManager.DisplayMessage(new InformationMessage(new TextObject("{=mfywicsm30}She seems to dislike.").ToString()));
                     return;

@@ -177,15 +177,15 @@ namespace Women_In_Calradia
                 {
                     for (int m = 50; m < 53; m++)
                     {
-                        string mm = "malfoycustom2_" + m.ToString();
+                        string templateId = "malfoycustom2_" + m.ToString();
 
                         // If this slot's earlier hero died, its stale entry is dropped so the new
                         // hero takes over the slot and its saved times and first-met town.
-                        if (deactiveheroes?.Contains(m - 50) == true && ((MBObjectBase)newhero.Template).StringId == mm)
+                        if (deactiveheroes?.Contains(m - 50) == true && newhero.Template.StringId == templateId)
                         {
                             foreach (Hero n in heroes)
                             {
-                                if (((MBObjectBase)n.Template).StringId == mm)
+                                if (n.Template.StringId == templateId)
                                 {
                                     heroes.Remove(n);
                                     deactiveheroes.Remove(m - 50);
@@ -215,20 +215,20 @@ namespace Women_In_Calradia
             {
                 if (heroes?.Contains(victim) == true)
                 {
-                    string theStr = ((MBObjectBase)victim.Template).StringId;
+                    string theStr = victim.Template.StringId;
 
-                    int numberzero = 100;
+                    int slot = 100;
 
                     switch (theStr)
                     {
                         case "malfoycustom2_50":
-                            numberzero = 0;
+                            slot = 0;
                             break;
                         case "malfoycustom2_51":
-                            numberzero = 1;
+                            slot = 1;
                             break;
                         case "malfoycustom2_52":
-                            numberzero = 2;
+                            slot = 2;
                             break;
                         default:
                             break;
@@ -236,19 +236,19 @@ namespace Women_In_Calradia
 
                     // 100 is the "unknown template" sentinel: a malfoycustom2_ id outside 50 to 52
                     // changes nothing.
-                    if (numberzero != 100)
+                    if (slot != 100)
                     {
                         // Clears the story state so a replacement hero of this template starts its
                         // events from the beginning.
-                        already1[numberzero] = false;
-                        already2[numberzero] = false;
-                        already3[numberzero] = false;
+                        already1[slot] = false;
+                        already2[slot] = false;
+                        already3[slot] = false;
 
-                        eventconditionswitch[numberzero] = false;
+                        eventconditionswitch[slot] = false;
 
                         // Adds the slot only once, so removing it later in OnHeroCreated clears it
                         // fully.
-                        if (deactiveheroes?.Contains(numberzero) != true) deactiveheroes.Add(numberzero);
+                        if (deactiveheroes?.Contains(slot) != true) deactiveheroes.Add(slot);
                     }
                 }
             }
@@ -261,7 +261,7 @@ namespace Women_In_Calradia
             {
                 if (heroes?.Contains(hero) == true)
                 {
-                    string heroname = ((MBObjectBase)hero.Template).StringId;
+                    string heroname = hero.Template.StringId;
 
                     // Records the town or village where the player first met the hero. Meetings
                     // outside a settlement leave firstmet unchanged, and ZALVERO_HowLong then receives
@@ -271,13 +271,13 @@ namespace Women_In_Calradia
                         switch (heroname)
                         {
                             case "malfoycustom2_50":
-                                this.firstmet[0] = (((MBObjectBase)TaleWorlds.CampaignSystem.Settlements.Settlement.CurrentSettlement).GetName()).ToString();
+                                this.firstmet[0] = TaleWorlds.CampaignSystem.Settlements.Settlement.CurrentSettlement.GetName().ToString();
                                 break;
                             case "malfoycustom2_51":
-                                this.firstmet[1] = (((MBObjectBase)TaleWorlds.CampaignSystem.Settlements.Settlement.CurrentSettlement).GetName()).ToString();
+                                this.firstmet[1] = TaleWorlds.CampaignSystem.Settlements.Settlement.CurrentSettlement.GetName().ToString();
                                 break;
                             case "malfoycustom2_52":
-                                this.firstmet[2] = (((MBObjectBase)TaleWorlds.CampaignSystem.Settlements.Settlement.CurrentSettlement).GetName()).ToString();
+                                this.firstmet[2] = TaleWorlds.CampaignSystem.Settlements.Settlement.CurrentSettlement.GetName().ToString();
                                 break;
                         }
                     }
@@ -594,44 +594,44 @@ namespace Women_In_Calradia
                 // Less than 10 days together is a penalty of -10 rather than 0.
                 if (this.times1[this.currentHeroNumber].ElapsedDaysUntilNow < 10.0) temp = -10;
                 else if (temp > 30) temp = 30;
-                int gettogether = (int)temp;
+                int gettogether = temp;
 
                 //charm and inbloom
                 temp = ((Hero.MainHero.GetSkillValue(DefaultSkills.Charm)) / 10) + ((Hero.MainHero.GetSkillValue(DefaultSkills.Athletics)) / 15);
                 if (Hero.MainHero.GetPerkValue(DefaultPerks.Charm.InBloom)) temp += 10;
                 if (temp > 30) temp = 30;
-                int charm = (int)temp;
+                int charm = temp;
 
                 // affect
                 temp = (Hero.MainHero.GetRelation(hero) / 2);
                 if (temp > 30) temp = 30;
-                int affect = (int)temp;
+                int affect = temp;
 
-                // relation
+                // wealth
                 temp = (Hero.MainHero.Clan.Tier < 2) ? ((Hero.MainHero.Gold) / 10000) : ((Hero.MainHero.Clan.Tier == 2) ? ((Hero.MainHero.Gold) / 20000) : ((Hero.MainHero.Clan.Tier == 3) ? ((Hero.MainHero.Gold) / 30000) : ((Hero.MainHero.Clan.Tier == 4) ? ((Hero.MainHero.Gold) / 40000) : ((Hero.MainHero.Clan.Tier == 5) ? ((Hero.MainHero.Gold) / 50000) : ((Hero.MainHero.Gold) / 100000)))));
                 if (temp > 10) temp = 10;
-                int relation = (int)temp;
+                int wealth = temp;
 
                 // clan tier
                 temp = Hero.MainHero.Clan.Tier * 2;
                 if (temp > 10) temp = 10;
-                int clantier = (int)temp;
+                int clantier = temp;
 
                 // castle and town
                 temp = (Hero.MainHero.Clan.Fiefs.Count) * 5;
                 // A single fief already gives 5, and two or more reach the cap of 10.
                 if (temp > 10) temp = 10;
-                int castelandtown = (int)temp;
+                int castelandtown = temp;
 
                 // presance
                 temp = 0;
-                int presentcondition = (int)temp;
+                int presentcondition = temp;
 
-                this.currentHeroScore[0] = gettogether + affect + charm + relation + clantier + castelandtown + presentcondition;
+                this.currentHeroScore[0] = gettogether + affect + charm + wealth + clantier + castelandtown + presentcondition;
                 this.currentHeroScore[1] = gettogether;
                 this.currentHeroScore[2] = affect;
                 this.currentHeroScore[3] = charm;
-                this.currentHeroScore[4] = relation;
+                this.currentHeroScore[4] = wealth;
                 this.currentHeroScore[5] = clantier;
                 this.currentHeroScore[6] = castelandtown;
                 this.currentHeroScore[7] = presentcondition;
@@ -690,9 +690,9 @@ namespace Women_In_Calradia
         {
             // The option appears when that companion is the party's effective scout, meaning the
             // role assignment matters and not merely being present.
-            Hero ww = Hero.FindFirst((Hero a) => { return a != null && a.IsActive && a.IsAlive && a.Template != null && a.Template.StringId != null && a.Template.StringId == "malfoycustom2_52" && this.heroes != null && (!this.heroes.IsEmpty<Hero>()) && this.heroes.Contains(a); });
+            Hero lethwin = Hero.FindFirst((Hero a) => { return a != null && a.IsActive && a.IsAlive && a.Template != null && a.Template.StringId != null && a.Template.StringId == "malfoycustom2_52" && this.heroes != null && (!this.heroes.IsEmpty<Hero>()) && this.heroes.Contains(a); });
 
-            if (ww != null && this.already3[this.currentHeroNumber] == false && this.currentHeroNumber == 2 && PartyBase.MainParty != null && PartyBase.MainParty.MobileParty != null && PartyBase.MainParty.MobileParty.EffectiveScout != null && PartyBase.MainParty.MobileParty.EffectiveScout == ww)
+            if (lethwin != null && this.already3[this.currentHeroNumber] == false && this.currentHeroNumber == 2 && PartyBase.MainParty != null && PartyBase.MainParty.MobileParty != null && PartyBase.MainParty.MobileParty.EffectiveScout != null && PartyBase.MainParty.MobileParty.EffectiveScout == lethwin)
             {
                 return true;
             }
@@ -725,18 +725,18 @@ namespace Women_In_Calradia
                     // The leader is created first because the clan needs a leader. The template's
                     // minimum body properties are used so that the appearance is fixed rather than
                     // random.
-                    Hero vv = HeroCreator.CreateSpecialHero(CharacterObject.Find("malfoycustom3_0"), settlement, null, null, (int)CharacterObject.Find("malfoycustom3_0").Age);
-                    vv.StaticBodyProperties = CharacterObject.Find("malfoycustom3_0").GetBodyPropertiesMin(true).StaticProperties;
-                    vv.SetName(((MBObjectBase)vv.Template).GetName(), ((MBObjectBase)vv.Template).GetName());
-                    vv.ChangeState(Hero.CharacterStates.Active);
+                    Hero leader = HeroCreator.CreateSpecialHero(CharacterObject.Find("malfoycustom3_0"), settlement, null, null, (int)CharacterObject.Find("malfoycustom3_0").Age);
+                    leader.StaticBodyProperties = CharacterObject.Find("malfoycustom3_0").GetBodyPropertiesMin(true).StaticProperties;
+                    leader.SetName(leader.Template.GetName(), leader.Template.GetName());
+                    leader.ChangeState(Hero.CharacterStates.Active);
 
-                    TaleWorlds.CampaignSystem.Actions.EnterSettlementAction.ApplyForCharacterOnly(vv, settlement);
+                    TaleWorlds.CampaignSystem.Actions.EnterSettlementAction.ApplyForCharacterOnly(leader, settlement);
 
                     Clan svclan = Clan.CreateClan("quadeno_clan");
 
                     svclan.SetInitialHomeSettlement(settlement);
-                    svclan.SetLeader(vv);
-                    svclan.Culture = vv.Culture;
+                    svclan.SetLeader(leader);
+                    svclan.Culture = leader.Culture;
                     svclan.ChangeClanName(new TextObject("{=mfywicclan0}Rubin"), new TextObject("{=mfywicclan0}Rubin"));
                     svclan.Banner = Banner.CreateRandomClanBanner(-1);
                     svclan.AddRenown(1500f, false);
@@ -749,23 +749,23 @@ namespace Women_In_Calradia
                     // companion 50.
                     for (int n = 1; n < 4; n++)
                     {
-                        string theNameo = "malfoycustom3_" + n.ToString();
+                        string templateId = "malfoycustom3_" + n.ToString();
 
-                        Hero theHero = HeroCreator.CreateSpecialHero(CharacterObject.Find(theNameo), settlement, svclan, null, (int)CharacterObject.Find(theNameo).Age);
-                        theHero.StaticBodyProperties = CharacterObject.Find(theNameo).GetBodyPropertiesMin(true).StaticProperties;
+                        Hero theHero = HeroCreator.CreateSpecialHero(CharacterObject.Find(templateId), settlement, svclan, null, (int)CharacterObject.Find(templateId).Age);
+                        theHero.StaticBodyProperties = CharacterObject.Find(templateId).GetBodyPropertiesMin(true).StaticProperties;
 
-                        theHero.SetName(((MBObjectBase)theHero.Template).GetName(), ((MBObjectBase)theHero.Template).GetName());
+                        theHero.SetName(theHero.Template.GetName(), theHero.Template.GetName());
 
                         if (n == 1)
                         {
-                            vv.Spouse = theHero;
+                            leader.Spouse = theHero;
                             theHero.ChangeState(Hero.CharacterStates.Active);
 
                             TaleWorlds.CampaignSystem.Actions.EnterSettlementAction.ApplyForCharacterOnly(theHero, settlement);
                         }
                         else if (n == 2)
                         {
-                            theHero.Father = vv;
+                            theHero.Father = leader;
                             theHero.Mother = Hero.FindFirst((Hero a) => { return a != null && a.IsActive && a.IsAlive && a.Template != null && a.Template.StringId != null && a.Template.StringId == "malfoycustom3_1"; });
 
                             theHero.ChangeState(Hero.CharacterStates.Active);
@@ -773,7 +773,7 @@ namespace Women_In_Calradia
                         }
                         else if (n == 3)
                         {
-                            vv.Father = theHero;
+                            leader.Father = theHero;
                             Hero.FindFirst((Hero a) => { return a != null && a.IsActive && a.IsAlive && a.Template != null && a.Template.StringId != null && a.Template.StringId == "malfoycustom2_50"; }).Father = theHero;
                             // Set to dead after the parent links are made, and hidden so the
                             // encyclopedia does not list this hero. MIC_Initialize hides it again

@@ -41,7 +41,7 @@ namespace Women_In_Calradia
         /// (suspicious, normal, proven); slot 3 counts hot butter. The butter buy option is shown
         /// only while slot 3 is zero.
         /// </summary>
-        public int[] ChangGGo = new int[4] { 0,0,0,0 };
+        public int[] Inventory = new int[4] { 0,0,0,0 };
         /// <summary>
         /// Not persisted, so the five-per-day rumor counter restarts at zero after every load.
         /// cooltime1 is persisted, though.
@@ -69,7 +69,7 @@ namespace Women_In_Calradia
             dataStore.SyncData("init", ref this.init);
             dataStore.SyncData("buycount", ref this.buycount);
             dataStore.SyncData("cooltime1", ref this.cooltime1);
-            dataStore.SyncData("ChangGGo", ref this.ChangGGo);
+            dataStore.SyncData("ChangGGo", ref this.Inventory);
         }
 
         void OnAfterSessionLaunched(CampaignGameStarter starter)
@@ -88,19 +88,19 @@ namespace Women_In_Calradia
         {
             if (mobileParty == MobileParty.MainParty && hero == Hero.MainHero && settlement.IsTown)
             {
-                Hero he = Findmerchant();
-                if (he != null)
+                Hero merchant = Findmerchant();
+                if (merchant != null)
                 {
                     // The merchant is moved only if the location complex already tracks them in
                     // this town. Otherwise GetLocationCharacterOfHero would return null.
-                    if (settlement.LocationComplex.GetLocationCharacterOfHero(he) != null)
+                    if (settlement.LocationComplex.GetLocationCharacterOfHero(merchant) != null)
                     {
                         try
                         {
                             // Forces the merchant into the tavern so the player can find them.
                             // Exceptions from the move are swallowed so settlement entry still
                             // completes.
-                            settlement.LocationComplex.ChangeLocation(settlement.LocationComplex.GetLocationCharacterOfHero(he), settlement.LocationComplex.GetLocationOfCharacter(he), settlement.LocationComplex.GetLocationWithId("tavern"));
+                            settlement.LocationComplex.ChangeLocation(settlement.LocationComplex.GetLocationCharacterOfHero(merchant), settlement.LocationComplex.GetLocationOfCharacter(merchant), settlement.LocationComplex.GetLocationWithId("tavern"));
                         }
                         catch
                         {
@@ -118,16 +118,16 @@ namespace Women_In_Calradia
 
             try
             {
-                Hero hee = Findmerchant();
-                if (hee != null && hee.IsActive && hee.IsAlive)
+                Hero merchant = Findmerchant();
+                if (merchant != null && merchant.IsActive && merchant.IsAlive)
                 {
                     // In no-aging mode the merchant is kept at the template age by moving the
                     // birthday back. It compares whole years only, so fractional drift under one
                     // year is left alone.
-                    if (noagingoption == true && hee.Template != null && (int)hee.Template.Age != (int)hee.Age)
+                    if (noagingoption == true && merchant.Template != null && (int)merchant.Template.Age != (int)merchant.Age)
                     {
-                        CampaignTime age = CampaignTime.YearsFromNow(-(hee.Template.Age));
-                        hee.SetBirthDay(age);
+                        CampaignTime age = CampaignTime.YearsFromNow(-(merchant.Template.Age));
+                        merchant.SetBirthDay(age);
                     }
 
                     // Each week there is a one-in-five chance the merchant relocates to a random
@@ -152,7 +152,7 @@ namespace Women_In_Calradia
 
                                 // Moves only the hero, not a party, so the merchant appears
                                 // directly inside the chosen town.
-                                EnterSettlementAction.ApplyForCharacterOnly(hee, dest);
+                                EnterSettlementAction.ApplyForCharacterOnly(merchant, dest);
 
                             }
                         }
@@ -187,10 +187,10 @@ namespace Women_In_Calradia
                 ZALVERO_Library.ZALVERO_Gen(99, false, false);
 
                 init = true;
-                ChangGGo[0] = 0;
-                ChangGGo[1] = 0;
-                ChangGGo[2] = 0;
-                ChangGGo[3] = 0;
+                Inventory[0] = 0;
+                Inventory[1] = 0;
+                Inventory[2] = 0;
+                Inventory[3] = 0;
             }
             // target is not saved in SyncData, so it is reset to 100 on every load whether or not
             // this is a new campaign.
@@ -289,7 +289,7 @@ namespace Women_In_Calradia
             starter.AddPlayerLine("wichant401", "wichant400", "wichant402", "{=mfywicmct15}Please explain exactly what this is.", null, null, 100, null);
             starter.AddDialogLine("wichant402", "wichant402", "wichant403", "{=mfywicmct30}Even if you meet multiple people at the same time, the chances of your lovers not noticing increase...", null, null, 100, null);
             starter.AddDialogLine("wichant403", "wichant403", "wichant400", "{=mfywicmct31}And even if your affair is discovered, they will be less angry with you.", null, null, 100, null);
-            starter.AddPlayerLine("wichant404", "wichant400", "wichant405", "{=mfywicmct32}I'm going to buy that butter right now.", new ConversationSentence.OnConditionDelegate(() => ChangGGo[3] == 0), new ConversationSentence.OnConsequenceDelegate(this.Mangnani_butter_0), 100, new ConversationSentence.OnClickableConditionDelegate(this.Mangnani_price_0), null);
+            starter.AddPlayerLine("wichant404", "wichant400", "wichant405", "{=mfywicmct32}I'm going to buy that butter right now.", new ConversationSentence.OnConditionDelegate(() => Inventory[3] == 0), new ConversationSentence.OnConsequenceDelegate(this.Hot_Butter_0), 100, new ConversationSentence.OnClickableConditionDelegate(this.Hot_Butter_price_0), null);
             starter.AddDialogLine("wichant405", "wichant405", "wichantenter", "{=mfywicmct24}Thank you for the big deal...", null, null, 100, null);
             starter.AddPlayerLine("wichant4b", "wichant400", "wichantenter", "{=mfywicmct28}It's ridiculously expensive!", null, null, 100, null);
         }
@@ -416,7 +416,7 @@ namespace Women_In_Calradia
                 else { enough = false; }
             }
             else { enough = false;}
-            text = new TextObject("{=mfywicsm87}{Price} Gold is required for this action. You can only do it five times a day.", null); text.SetTextVariable("Price", "1,000".ToString()); return enough;
+            text = new TextObject("{=mfywicsm87}{Price} Gold is required for this action. You can only do it five times a day.", null); text.SetTextVariable("Price", "1,000"); return enough;
 
         }
 
@@ -424,8 +424,8 @@ namespace Women_In_Calradia
         {
             TaleWorlds.CampaignSystem.Hero.MainHero.ChangeHeroGold(-1000);
 
-            TextObject a = new TextObject("{=mfywicsm86}You paid {Price} Gold.", null); a.SetTextVariable("Price", "1,000".ToString());
-            InformationManager.DisplayMessage(new InformationMessage(a.ToString()));
+            TextObject message = new TextObject("{=mfywicsm86}You paid {Price} Gold.", null); message.SetTextVariable("Price", "1,000");
+            InformationManager.DisplayMessage(new InformationMessage(message.ToString()));
 
             // hintcount counts paid rumors 0 to 4. The fifth purchase (hintcount 4) resets it and
             // starts the one-day lockout; for example, buys 1 to 4 raise it to 4, and buy 5 stamps
@@ -443,7 +443,7 @@ namespace Women_In_Calradia
         /// </summary>
         private bool Hint()
         {
-            TextObject txoj;
+            TextObject rumor;
             int next;
             // Picks one of four rumor groups evenly: gift preference, partner preference, gameplay
             // tip, or miscellaneous.
@@ -451,141 +451,141 @@ namespace Women_In_Calradia
             switch (next)
             {
                 case 0:
-                    txoj = new TextObject("{=mfywicmct50}From what I hear, {Hero}'s favorite tournament gift is {Category}.", null);
+                    rumor = new TextObject("{=mfywicmct50}From what I hear, {Hero}'s favorite tournament gift is {Category}.", null);
                     // Fifteen cases, 0 to 14, one per companion slot. Adding a companion needs
                     // both the range and a case, or an uncovered value leaves the template's
                     // placeholders unset.
                     switch (random.Next(15))
                     {
                         case 0:
-                            txoj.SetTextVariable("Hero", new TextObject("{=mfywicnpc00}Sonadel", null)); txoj.SetTextVariable("Category", new TextObject("{=iFg5N7r3}One Handed Weapon", null));
+                            rumor.SetTextVariable("Hero", new TextObject("{=mfywicnpc00}Sonadel", null)); rumor.SetTextVariable("Category", new TextObject("{=iFg5N7r3}One Handed Weapon", null));
                             break;
                         case 1:
-                            txoj.SetTextVariable("Hero", new TextObject("{=mfywicnpc01}Anette", null)); txoj.SetTextVariable("Category", new TextObject("{=haax8kMa}Polearm", null));
+                            rumor.SetTextVariable("Hero", new TextObject("{=mfywicnpc01}Anette", null)); rumor.SetTextVariable("Category", new TextObject("{=haax8kMa}Polearm", null));
                             break;
                         case 2:
-                            txoj.SetTextVariable("Hero", new TextObject("{=mfywicnpc02}Qiana", null)); txoj.SetTextVariable("Category", new TextObject("{=FvYhaE3z}Banner", null));
+                            rumor.SetTextVariable("Hero", new TextObject("{=mfywicnpc02}Qiana", null)); rumor.SetTextVariable("Category", new TextObject("{=FvYhaE3z}Banner", null));
                             break;
                         case 3:
-                            // Some cases replace txoj with a different template that has no
+                            // Some cases replace rumor with a different template that has no
                             // {Category}. Only {Hero} is set on those.
-                            txoj = new TextObject("{=mfywicmct51}From what I hear, {Hero} is fine with any gift.", null); txoj.SetTextVariable("Hero", new TextObject("{=mfywicnpc03}Mina", null));
+                            rumor = new TextObject("{=mfywicmct51}From what I hear, {Hero} is fine with any gift.", null); rumor.SetTextVariable("Hero", new TextObject("{=mfywicnpc03}Mina", null));
                             break;
                         case 4:
-                            txoj.SetTextVariable("Hero", new TextObject("{=mfywicnpc04}Belladonna", null));  txoj.SetTextVariable("Category", new TextObject("{=HkfY3Ds5}Body Armor", null));
+                            rumor.SetTextVariable("Hero", new TextObject("{=mfywicnpc04}Belladonna", null));  rumor.SetTextVariable("Category", new TextObject("{=HkfY3Ds5}Body Armor", null));
                             break;
                         case 5:
-                            txoj.SetTextVariable("Hero", new TextObject("{=mfywicnpc05}Linda", null)); txoj.SetTextVariable("Category", new TextObject("{=mountnoun}Mount", null));
+                            rumor.SetTextVariable("Hero", new TextObject("{=mfywicnpc05}Linda", null)); rumor.SetTextVariable("Category", new TextObject("{=mountnoun}Mount", null));
                             break;
                         case 6:
-                            txoj.SetTextVariable("Hero", new TextObject("{=mfywicnpc06}Adrianne", null)); txoj.SetTextVariable("Category", new TextObject("{=baHmYsx3}Two Handed Weapon", null));
+                            rumor.SetTextVariable("Hero", new TextObject("{=mfywicnpc06}Adrianne", null)); rumor.SetTextVariable("Category", new TextObject("{=baHmYsx3}Two Handed Weapon", null));
                             break;
                         case 7:
-                            txoj.SetTextVariable("Hero", new TextObject("{=mfywicnpc07}Laura", null)); txoj.SetTextVariable("Category", new TextObject("{=O3dhjtOS}Head Armor", null));
+                            rumor.SetTextVariable("Hero", new TextObject("{=mfywicnpc07}Laura", null)); rumor.SetTextVariable("Category", new TextObject("{=O3dhjtOS}Head Armor", null));
                             break;
                         case 8:
-                            txoj = new TextObject("{=mfywicmct52}From what I hear, {Hero}'s favorite tournament gifts are items with a high tier.", null); txoj.SetTextVariable("Hero", new TextObject("{=mfywicnpc08}Audre", null));
+                            rumor = new TextObject("{=mfywicmct52}From what I hear, {Hero}'s favorite tournament gifts are items with a high tier.", null); rumor.SetTextVariable("Hero", new TextObject("{=mfywicnpc08}Audre", null));
                             break;
                         case 9:
-                            txoj.SetTextVariable("Hero", new TextObject("{=mfywicnpc09}Su Lan", null)); txoj.SetTextVariable("Category", new TextObject("{=oiSW6MyB}Chest Armor", null));
+                            rumor.SetTextVariable("Hero", new TextObject("{=mfywicnpc09}Su Lan", null)); rumor.SetTextVariable("Category", new TextObject("{=oiSW6MyB}Chest Armor", null));
                             break;
                         case 10:
-                            txoj.SetTextVariable("Hero", new TextObject("{=mfywicnpc10}Kally", null)); txoj.SetTextVariable("Category", new TextObject("{=7Xynf4IA}Hand Armor", null));
+                            rumor.SetTextVariable("Hero", new TextObject("{=mfywicnpc10}Kally", null)); rumor.SetTextVariable("Category", new TextObject("{=7Xynf4IA}Hand Armor", null));
                             break;
                         case 11:
-                            txoj.SetTextVariable("Hero", new TextObject("{=mfywicnpc11}Fenella", null)); txoj.SetTextVariable("Category", new TextObject("{=11aiaODt}Foot Armor", null));
+                            rumor.SetTextVariable("Hero", new TextObject("{=mfywicnpc11}Fenella", null)); rumor.SetTextVariable("Category", new TextObject("{=11aiaODt}Foot Armor", null));
                             break;
                         case 12:
-                            txoj.SetTextVariable("Hero", new TextObject("{=mfywicnpc12}Layana", null)); txoj.SetTextVariable("Category", new TextObject("{=FvYhaE3z}Banner", null));
+                            rumor.SetTextVariable("Hero", new TextObject("{=mfywicnpc12}Layana", null)); rumor.SetTextVariable("Category", new TextObject("{=FvYhaE3z}Banner", null));
                             break;
                         case 13:
-                            txoj.SetTextVariable("Hero", new TextObject("{=mfywicnpc13}Yoselin", null)); txoj.SetTextVariable("Category", new TextObject("{=haax8kMa}Polearm", null));
+                            rumor.SetTextVariable("Hero", new TextObject("{=mfywicnpc13}Yoselin", null)); rumor.SetTextVariable("Category", new TextObject("{=haax8kMa}Polearm", null));
                             break;
                         case 14:
-                            txoj.SetTextVariable("Hero", new TextObject("{=mfywicnpc14}Herdis", null));  txoj.SetTextVariable("Category", new TextObject("{=MW8rlyfL}Thrown", null));
+                            rumor.SetTextVariable("Hero", new TextObject("{=mfywicnpc14}Herdis", null));  rumor.SetTextVariable("Category", new TextObject("{=MW8rlyfL}Thrown", null));
                             break;
                     }
-                    MBTextManager.SetTextVariable("Comment", txoj);
+                    MBTextManager.SetTextVariable("Comment", rumor);
 
                     break;
                 case 1:
-                    txoj = new TextObject("{=mfywicmct53}From what I hear, {Hero} prefers someone who is skilled in {Category}.", null);
+                    rumor = new TextObject("{=mfywicmct53}From what I hear, {Hero} prefers someone who is skilled in {Category}.", null);
                     switch (random.Next(15))
                     {
                         case 0:
                             // Skill and trait names are turned into strings and wrapped in new
                             // TextObjects. The localized name is baked in at the moment the rumor
                             // is drawn.
-                            txoj.SetTextVariable("Hero", new TextObject("{=mfywicnpc00}Sonadel", null)); txoj.SetTextVariable("Category", new TextObject(DefaultSkills.Crafting.Name.ToString(), null));
+                            rumor.SetTextVariable("Hero", new TextObject("{=mfywicnpc00}Sonadel", null)); rumor.SetTextVariable("Category", new TextObject(DefaultSkills.Crafting.Name.ToString(), null));
                             break;
                         case 1:
-                            txoj = new TextObject("{=mfywicmct54}From what I hear, {Hero} prefers someone with {Category} traits.", null); txoj.SetTextVariable("Hero", new TextObject("{=mfywicnpc01}Anette", null)); txoj.SetTextVariable("Category", new TextObject(DefaultTraits.Valor.Name.ToString(), null));
+                            rumor = new TextObject("{=mfywicmct54}From what I hear, {Hero} prefers someone with {Category} traits.", null); rumor.SetTextVariable("Hero", new TextObject("{=mfywicnpc01}Anette", null)); rumor.SetTextVariable("Category", new TextObject(DefaultTraits.Valor.Name.ToString(), null));
                             break;
                         case 2:
-                            txoj.SetTextVariable("Hero", new TextObject("{=mfywicnpc02}Qiana", null)); txoj.SetTextVariable("Category", new TextObject(DefaultSkills.Bow.Name.ToString(), null));
+                            rumor.SetTextVariable("Hero", new TextObject("{=mfywicnpc02}Qiana", null)); rumor.SetTextVariable("Category", new TextObject(DefaultSkills.Bow.Name.ToString(), null));
                             break;
                         case 3:
-                            txoj = new TextObject("{=mfywicmct54}From what I hear, {Hero} prefers someone with {Category} traits.", null); txoj.SetTextVariable("Hero", new TextObject("{=mfywicnpc03}Mina", null)); txoj.SetTextVariable("Category", new TextObject(DefaultTraits.Mercy.Name.ToString(), null));
+                            rumor = new TextObject("{=mfywicmct54}From what I hear, {Hero} prefers someone with {Category} traits.", null); rumor.SetTextVariable("Hero", new TextObject("{=mfywicnpc03}Mina", null)); rumor.SetTextVariable("Category", new TextObject(DefaultTraits.Mercy.Name.ToString(), null));
                             break;
                         case 4:
-                            txoj.SetTextVariable("Hero", new TextObject("{=mfywicnpc04}Belladonna", null));  txoj.SetTextVariable("Category", new TextObject(DefaultSkills.Charm.Name.ToString(), null));
+                            rumor.SetTextVariable("Hero", new TextObject("{=mfywicnpc04}Belladonna", null));  rumor.SetTextVariable("Category", new TextObject(DefaultSkills.Charm.Name.ToString(), null));
                             break;
                         case 5:
-                            txoj.SetTextVariable("Hero", new TextObject("{=mfywicnpc05}Linda", null)); txoj.SetTextVariable("Category", new TextObject(DefaultSkills.Riding.Name.ToString(), null));
+                            rumor.SetTextVariable("Hero", new TextObject("{=mfywicnpc05}Linda", null)); rumor.SetTextVariable("Category", new TextObject(DefaultSkills.Riding.Name.ToString(), null));
                             break;
                         case 6:
-                            txoj.SetTextVariable("Hero", new TextObject("{=mfywicnpc06}Adrianne", null)); txoj.SetTextVariable("Category", new TextObject(DefaultSkills.TwoHanded.Name.ToString(), null));
+                            rumor.SetTextVariable("Hero", new TextObject("{=mfywicnpc06}Adrianne", null)); rumor.SetTextVariable("Category", new TextObject(DefaultSkills.TwoHanded.Name.ToString(), null));
                             break;
                         case 7:
-                            txoj = new TextObject("{=mfywicmct54}From what I hear, {Hero} prefers someone with {Category} traits.", null); txoj.SetTextVariable("Hero", new TextObject("{=mfywicnpc07}Laura", null)); txoj.SetTextVariable("Category", new TextObject(DefaultTraits.Calculating.Name.ToString(), null));
+                            rumor = new TextObject("{=mfywicmct54}From what I hear, {Hero} prefers someone with {Category} traits.", null); rumor.SetTextVariable("Hero", new TextObject("{=mfywicnpc07}Laura", null)); rumor.SetTextVariable("Category", new TextObject(DefaultTraits.Calculating.Name.ToString(), null));
                             break;
                         case 8:
-                            txoj = new TextObject("{=mfywicmct55}From what I hear, {Hero} prefers someone with a lot of wealth.", null); txoj.SetTextVariable("Hero", new TextObject("{=mfywicnpc08}Audre", null));
+                            rumor = new TextObject("{=mfywicmct55}From what I hear, {Hero} prefers someone with a lot of wealth.", null); rumor.SetTextVariable("Hero", new TextObject("{=mfywicnpc08}Audre", null));
                             break;
                         case 9:
-                            txoj.SetTextVariable("Hero", new TextObject("{=mfywicnpc09}Su Lan", null)); txoj.SetTextVariable("Category", new TextObject(DefaultSkills.Engineering.Name.ToString(), null));
+                            rumor.SetTextVariable("Hero", new TextObject("{=mfywicnpc09}Su Lan", null)); rumor.SetTextVariable("Category", new TextObject(DefaultSkills.Engineering.Name.ToString(), null));
                             break;
                         case 10:
-                            txoj = new TextObject("{=mfywicmct54}From what I hear, {Hero} prefers someone with {Category} traits.", null); txoj.SetTextVariable("Hero", new TextObject("{=mfywicnpc10}Kally", null)); txoj.SetTextVariable("Category", new TextObject(DefaultTraits.Honor.Name.ToString(), null));
+                            rumor = new TextObject("{=mfywicmct54}From what I hear, {Hero} prefers someone with {Category} traits.", null); rumor.SetTextVariable("Hero", new TextObject("{=mfywicnpc10}Kally", null)); rumor.SetTextVariable("Category", new TextObject(DefaultTraits.Honor.Name.ToString(), null));
                             break;
                         case 11:
-                            txoj.SetTextVariable("Hero", new TextObject("{=mfywicnpc11}Fenella", null)); txoj.SetTextVariable("Category", new TextObject(DefaultSkills.Polearm.Name.ToString(), null));
+                            rumor.SetTextVariable("Hero", new TextObject("{=mfywicnpc11}Fenella", null)); rumor.SetTextVariable("Category", new TextObject(DefaultSkills.Polearm.Name.ToString(), null));
                             break;
                         case 12:
-                            txoj.SetTextVariable("Hero", new TextObject("{=mfywicnpc12}Layana", null)); txoj.SetTextVariable("Category", new TextObject(DefaultSkills.Leadership.Name.ToString(), null));
+                            rumor.SetTextVariable("Hero", new TextObject("{=mfywicnpc12}Layana", null)); rumor.SetTextVariable("Category", new TextObject(DefaultSkills.Leadership.Name.ToString(), null));
                             break;
                         case 13:
-                            txoj = new TextObject("{=mfywicmct54}From what I hear, {Hero} prefers someone with {Category} traits.", null); txoj.SetTextVariable("Hero", new TextObject("{=mfywicnpc13}Yoselin", null)); txoj.SetTextVariable("Category", new TextObject(DefaultTraits.Generosity.Name.ToString(), null));
+                            rumor = new TextObject("{=mfywicmct54}From what I hear, {Hero} prefers someone with {Category} traits.", null); rumor.SetTextVariable("Hero", new TextObject("{=mfywicnpc13}Yoselin", null)); rumor.SetTextVariable("Category", new TextObject(DefaultTraits.Generosity.Name.ToString(), null));
                             break;
                         case 14:
-                            txoj.SetTextVariable("Hero", new TextObject("{=mfywicnpc14}Herdis", null)); txoj.SetTextVariable("Category", new TextObject(DefaultSkills.Throwing.Name.ToString(), null));
+                            rumor.SetTextVariable("Hero", new TextObject("{=mfywicnpc14}Herdis", null)); rumor.SetTextVariable("Category", new TextObject(DefaultSkills.Throwing.Name.ToString(), null));
                             break;
                     }
 
-                    MBTextManager.SetTextVariable("Comment", txoj);
+                    MBTextManager.SetTextVariable("Comment", rumor);
                     break;
                 case 2:
                     switch (random.Next(5))
                     {
                         case 0:
-                            txoj = new TextObject("{=mfywicmct56}It is said that you can treat your companions in the settlement when your companions are injured.", null);
-                            MBTextManager.SetTextVariable("Comment", txoj);
+                            rumor = new TextObject("{=mfywicmct56}It is said that you can treat your companions in the settlement when your companions are injured.", null);
+                            MBTextManager.SetTextVariable("Comment", rumor);
                             break;
                         case 1:
-                            txoj = new TextObject("{=mfywicmct57}It is said that your companions can treat you in the settlement when you are injured.", null);
-                            MBTextManager.SetTextVariable("Comment", txoj);
+                            rumor = new TextObject("{=mfywicmct57}It is said that your companions can treat you in the settlement when you are injured.", null);
+                            MBTextManager.SetTextVariable("Comment", rumor);
                             break;
                         case 2:
-                            txoj = new TextObject("{=mfywicmct58}It's said that if your party is running low on food, you can go hunting by talking to your colleagues outside.", null);
-                            MBTextManager.SetTextVariable("Comment", txoj);
+                            rumor = new TextObject("{=mfywicmct58}It's said that if your party is running low on food, you can go hunting by talking to your colleagues outside.", null);
+                            MBTextManager.SetTextVariable("Comment", rumor);
                             break;
                         case 3:
-                            txoj = new TextObject("{=mfywicmct59}It's said that if you run out of stamina at the blacksmith, your colleague can help boost your stamina.", null);
-                            MBTextManager.SetTextVariable("Comment", txoj);
+                            rumor = new TextObject("{=mfywicmct59}It's said that if you run out of stamina at the blacksmith, your colleague can help boost your stamina.", null);
+                            MBTextManager.SetTextVariable("Comment", rumor);
                             break;
                         case 4:
-                            txoj = new TextObject("{=mfywicmct60}It is said that you can teach your colleagues if your weapons skill level is high.", null);
-                            MBTextManager.SetTextVariable("Comment", txoj);
+                            rumor = new TextObject("{=mfywicmct60}It is said that you can teach your colleagues if your weapons skill level is high.", null);
+                            MBTextManager.SetTextVariable("Comment", rumor);
                             break;
                     }
                     break;
@@ -593,24 +593,24 @@ namespace Women_In_Calradia
                     switch (random.Next(4))
                     {
                         case 0:
-                            txoj = new TextObject("{=mfywicmct61}If you have {PerkName} perk, it's said you can use it in certain situations.", null);
-                            // {PerkName} is set as a global text variable rather than on txoj, so
+                            rumor = new TextObject("{=mfywicmct61}If you have {PerkName} perk, it's said you can use it in certain situations.", null);
+                            // {PerkName} is set as a global text variable rather than on rumor, so
                             // the template resolves it from MBTextManager when rendered.
                             MBTextManager.SetTextVariable("PerkName", DefaultPerks.Charm.Virile.Name, false);
-                            MBTextManager.SetTextVariable("Comment", txoj);
+                            MBTextManager.SetTextVariable("Comment", rumor);
                             break;
                         case 1:
-                            txoj = new TextObject("{=mfywicmct62}If you have {PerkName} perk, it's said to be particularly attractive to the opposite sexes.", null);
+                            rumor = new TextObject("{=mfywicmct62}If you have {PerkName} perk, it's said to be particularly attractive to the opposite sexes.", null);
                             MBTextManager.SetTextVariable("PerkName", DefaultPerks.Charm.InBloom.Name, false);
-                            MBTextManager.SetTextVariable("Comment", txoj);
+                            MBTextManager.SetTextVariable("Comment", rumor);
                             break;
                         case 2:
-                            txoj = new TextObject("{=mfywicmct63}I was going to say something, but what was it? I forgot.", null);
-                            MBTextManager.SetTextVariable("Comment", txoj);
+                            rumor = new TextObject("{=mfywicmct63}I was going to say something, but what was it? I forgot.", null);
+                            MBTextManager.SetTextVariable("Comment", rumor);
                             break;
                         case 3:
-                            txoj = new TextObject("{=mfywicmct64}If you lose the hot butter you bought from me, you have to buy it back from me.", null);
-                            MBTextManager.SetTextVariable("Comment", txoj);
+                            rumor = new TextObject("{=mfywicmct64}If you lose the hot butter you bought from me, you have to buy it back from me.", null);
+                            MBTextManager.SetTextVariable("Comment", rumor);
                             break;
                     }
                     break;
@@ -636,21 +636,21 @@ namespace Women_In_Calradia
 
                 if (buycount >= 20 && buycount < 50)
                 {
-                    PRICE = (int)((float)PRICE * (1.2f));
+                    PRICE = (int)(PRICE * 1.2f);
                 }
                 else if (buycount >= 50 && buycount < 90)
                 {
-                    PRICE = (int)((float)PRICE * (1.5f));
+                    PRICE = (int)(PRICE * 1.5f);
                 }
                 else if (buycount >= 90 && buycount < 150)
                 {
-                    PRICE = (int)((float)PRICE * 2);
+                    PRICE = PRICE * 2;
                 }
                 else
                 {
                     // buycount stops increasing after 101 in the purchase methods, so this ×2.5
                     // branch is not reached through purchases alone.
-                    PRICE = (int)((float)PRICE*(2.5f));
+                    PRICE = (int)(PRICE * 2.5f);
                 }            
             }
 
@@ -674,19 +674,19 @@ namespace Women_In_Calradia
 
                 if (buycount >= 20 && buycount < 50)
                 {
-                    PRICE = (int)((float)PRICE * (1.2f));
+                    PRICE = (int)(PRICE * 1.2f);
                 }
                 else if (buycount >= 50 && buycount < 90)
                 {
-                    PRICE = (int)((float)PRICE * (1.5f));
+                    PRICE = (int)(PRICE * 1.5f);
                 }
                 else if (buycount >= 90 && buycount < 150)
                 {
-                    PRICE = (int)((float)PRICE * 2);
+                    PRICE = PRICE * 2;
                 }
                 else
                 {
-                    PRICE = (int)((float)PRICE * (2.5f));
+                    PRICE = (int)(PRICE * 2.5f);
                 }
             }
             if (TaleWorlds.CampaignSystem.Hero.MainHero.Gold >= PRICE)
@@ -714,19 +714,19 @@ namespace Women_In_Calradia
 
                     if (buycount >= 20 && buycount < 50)
                     {
-                        PRICE = (int)((float)PRICE * (1.2f));
+                        PRICE = (int)(PRICE * 1.2f);
                     }
                     else if (buycount >= 50 && buycount < 90)
                     {
-                        PRICE = (int)((float)PRICE * (1.5f));
+                        PRICE = (int)(PRICE * 1.5f);
                     }
                     else if (buycount >= 90 && buycount < 150)
                     {
-                        PRICE = (int)((float)PRICE * 2);
+                        PRICE = PRICE * 2;
                     }
                     else
                     {
-                        PRICE = (int)((float)PRICE * (2.5f));
+                        PRICE = (int)(PRICE * 2.5f);
                     }
                 }
                 if (TaleWorlds.CampaignSystem.Hero.MainHero.Gold >= PRICE)
@@ -755,24 +755,24 @@ namespace Women_In_Calradia
 
                 if (buycount >= 20 && buycount < 50)
                 {
-                    PRICE = (int)((float)PRICE * (1.2f));
+                    PRICE = (int)(PRICE * 1.2f);
                 }
                 else if (buycount >= 50 && buycount < 90)
                 {
-                    PRICE = (int)((float)PRICE * (1.5f));
+                    PRICE = (int)(PRICE * 1.5f);
                 }
                 else if (buycount >= 90 && buycount < 150)
                 {
-                    PRICE = (int)((float)PRICE * 2);
+                    PRICE = PRICE * 2;
                 }
                 else
                 {
-                    PRICE = (int)((float)PRICE * (2.5f));
+                    PRICE = (int)(PRICE * 2.5f);
                 }
             }
             // The potion is not an inventory item. Ownership is only this persisted counter, which
             // ZALVERO_Library reads through the behavior passed in.
-            ChangGGo[0] = ChangGGo[0] + 1;
+            Inventory[0] = Inventory[0] + 1;
             TaleWorlds.CampaignSystem.Hero.MainHero.ChangeHeroGold(-PRICE);
 
 
@@ -793,22 +793,22 @@ namespace Women_In_Calradia
 
                 if (buycount >= 20 && buycount < 50)
                 {
-                    PRICE = (int)((float)PRICE * (1.2f));
+                    PRICE = (int)(PRICE * 1.2f);
                 }
                 else if (buycount >= 50 && buycount < 90)
                 {
-                    PRICE = (int)((float)PRICE * (1.5f));
+                    PRICE = (int)(PRICE * 1.5f);
                 }
                 else if (buycount >= 90 && buycount < 150)
                 {
-                    PRICE = (int)((float)PRICE * 2);
+                    PRICE = PRICE * 2;
                 }
                 else
                 {
-                    PRICE = (int)((float)PRICE * (2.5f));
+                    PRICE = (int)(PRICE * 2.5f);
                 }
             }
-            ChangGGo[1] = ChangGGo[1] + 1;
+            Inventory[1] = Inventory[1] + 1;
             TaleWorlds.CampaignSystem.Hero.MainHero.ChangeHeroGold(-PRICE);
 
             TextObject totext = new TextObject("{=mfywicsm78}You paid {Price} Gold and received {Item}", null); totext.SetTextVariable("Price", PRICE); totext.SetTextVariable("Item", new TextObject("{=mfywicsm80}Anti-Aging Potion", null));
@@ -827,22 +827,22 @@ namespace Women_In_Calradia
 
                 if (buycount >= 20 && buycount < 50)
                 {
-                    PRICE = (int)((float)PRICE * (1.2f));
+                    PRICE = (int)(PRICE * 1.2f);
                 }
                 else if (buycount >= 50 && buycount < 90)
                 {
-                    PRICE = (int)((float)PRICE * (1.5f));
+                    PRICE = (int)(PRICE * 1.5f);
                 }
                 else if (buycount >= 90 && buycount < 150)
                 {
-                    PRICE = (int)((float)PRICE * 2);
+                    PRICE = PRICE * 2;
                 }
                 else
                 {
-                    PRICE = (int)((float)PRICE * (2.5f));
+                    PRICE = (int)(PRICE * 2.5f);
                 }
             }
-            ChangGGo[2] = ChangGGo[2] + 1;
+            Inventory[2] = Inventory[2] + 1;
             TaleWorlds.CampaignSystem.Hero.MainHero.ChangeHeroGold(-PRICE);
 
             TextObject totext = new TextObject("{=mfywicsm78}You paid {Price} Gold and received {Item}", null); totext.SetTextVariable("Price", PRICE); totext.SetTextVariable("Item", new TextObject("{=mfywicsm81}Proven Anti-Aging Potion", null));
@@ -949,7 +949,7 @@ namespace Women_In_Calradia
             }
             // The price text is a fixed formatted string, not PRICE. Changing the numeric price
             // also needs this literal updated.
-            text = new TextObject("{=mfywicsm77}This item is priced at {Price} Gold. {Price} Gold is required.", null); text.SetTextVariable("Price", "30,000".ToString()); return enough;
+            text = new TextObject("{=mfywicsm77}This item is priced at {Price} Gold. {Price} Gold is required.", null); text.SetTextVariable("Price", "30,000"); return enough;
         }
         private bool Invisible_Helmet_price_1(out TextObject? text)
         {
@@ -962,7 +962,7 @@ namespace Women_In_Calradia
             {
                 enough = false;
             }
-            text = new TextObject("{=mfywicsm77}This item is priced at {Price} Gold. {Price} Gold is required.", null); text.SetTextVariable("Price", "50,000".ToString()); return enough;
+            text = new TextObject("{=mfywicsm77}This item is priced at {Price} Gold. {Price} Gold is required.", null); text.SetTextVariable("Price", "50,000"); return enough;
         }
         private bool Invisible_Helmet_price_2(out TextObject? text)
         {
@@ -975,7 +975,7 @@ namespace Women_In_Calradia
             {
                 enough = false;
             }
-            text = new TextObject("{=mfywicsm77}This item is priced at {Price} Gold. {Price} Gold is required.", null); text.SetTextVariable("Price", "200,000".ToString()); return enough;
+            text = new TextObject("{=mfywicsm77}This item is priced at {Price} Gold. {Price} Gold is required.", null); text.SetTextVariable("Price", "200,000"); return enough;
         }
         private bool Invisible_Helmet_price_3(out TextObject? text)
         {
@@ -988,7 +988,7 @@ namespace Women_In_Calradia
             {
                 enough = false;
             }
-            text = new TextObject("{=mfywicsm77}This item is priced at {Price} Gold. {Price} Gold is required.", null); text.SetTextVariable("Price", "600,000".ToString()); return enough;
+            text = new TextObject("{=mfywicsm77}This item is priced at {Price} Gold. {Price} Gold is required.", null); text.SetTextVariable("Price", "600,000"); return enough;
         }
 
         private bool Invisible_Shoulder_price_0(out TextObject? text)
@@ -1002,7 +1002,7 @@ namespace Women_In_Calradia
             {
                 enough = false;
             }
-            text = new TextObject("{=mfywicsm77}This item is priced at {Price} Gold. {Price} Gold is required.", null); text.SetTextVariable("Price", "10,000".ToString()); return enough;
+            text = new TextObject("{=mfywicsm77}This item is priced at {Price} Gold. {Price} Gold is required.", null); text.SetTextVariable("Price", "10,000"); return enough;
         }
         private bool Invisible_Shoulder_price_1(out TextObject? text)
         {
@@ -1015,7 +1015,7 @@ namespace Women_In_Calradia
             {
                 enough = false;
             }
-            text = new TextObject("{=mfywicsm77}This item is priced at {Price} Gold. {Price} Gold is required.", null); text.SetTextVariable("Price", "30,000".ToString()); return enough;
+            text = new TextObject("{=mfywicsm77}This item is priced at {Price} Gold. {Price} Gold is required.", null); text.SetTextVariable("Price", "30,000"); return enough;
         }
         private bool Invisible_Shoulder_price_2(out TextObject? text)
         {
@@ -1028,7 +1028,7 @@ namespace Women_In_Calradia
             {
                 enough = false;
             }
-            text = new TextObject("{=mfywicsm77}This item is priced at {Price} Gold. {Price} Gold is required.", null); text.SetTextVariable("Price", "120,000".ToString()); return enough;
+            text = new TextObject("{=mfywicsm77}This item is priced at {Price} Gold. {Price} Gold is required.", null); text.SetTextVariable("Price", "120,000"); return enough;
         }
         private bool Invisible_Shoulder_price_3(out TextObject? text)
         {
@@ -1041,7 +1041,7 @@ namespace Women_In_Calradia
             {
                 enough = false;
             }
-            text = new TextObject("{=mfywicsm77}This item is priced at {Price} Gold. {Price} Gold is required.", null); text.SetTextVariable("Price", "300,000".ToString()); return enough;
+            text = new TextObject("{=mfywicsm77}This item is priced at {Price} Gold. {Price} Gold is required.", null); text.SetTextVariable("Price", "300,000"); return enough;
         }
 
 
@@ -1052,8 +1052,8 @@ namespace Women_In_Calradia
             // taken after the item is added.
             TaleWorlds.CampaignSystem.Party.MobileParty.MainParty.ItemRoster.AddToCounts(it, 1);
             TaleWorlds.CampaignSystem.Hero.MainHero.ChangeHeroGold(-30000);
-            TextObject hw = new TextObject("{=mfywicsm78}You paid {Price} Gold and received {Item}.", null); hw.SetTextVariable("Price", "30,000".ToString()); hw.SetTextVariable("Item", it.Name);
-            MBInformationManager.AddQuickInformation(hw, 4000);
+            TextObject message = new TextObject("{=mfywicsm78}You paid {Price} Gold and received {Item}.", null); message.SetTextVariable("Price", "30,000"); message.SetTextVariable("Item", it.Name);
+            MBInformationManager.AddQuickInformation(message, 4000);
 
 
         }
@@ -1062,24 +1062,24 @@ namespace Women_In_Calradia
             ItemObject it = TaleWorlds.ObjectSystem.MBObjectManager.Instance.GetObject<ItemObject>("wic_helmet_1");
             TaleWorlds.CampaignSystem.Party.MobileParty.MainParty.ItemRoster.AddToCounts(it, 1);
             TaleWorlds.CampaignSystem.Hero.MainHero.ChangeHeroGold(-50000);
-            TextObject hw = new TextObject("{=mfywicsm78}You paid {Price} Gold and received {Item}.", null); hw.SetTextVariable("Price", "50,000".ToString()); hw.SetTextVariable("Item", it.Name);
-            MBInformationManager.AddQuickInformation(hw, 4000);
+            TextObject message = new TextObject("{=mfywicsm78}You paid {Price} Gold and received {Item}.", null); message.SetTextVariable("Price", "50,000"); message.SetTextVariable("Item", it.Name);
+            MBInformationManager.AddQuickInformation(message, 4000);
         }
         private void Invisible_Helmet_2()
         {
             ItemObject it = TaleWorlds.ObjectSystem.MBObjectManager.Instance.GetObject<ItemObject>("wic_helmet_2");
             TaleWorlds.CampaignSystem.Party.MobileParty.MainParty.ItemRoster.AddToCounts(it, 1);
             TaleWorlds.CampaignSystem.Hero.MainHero.ChangeHeroGold(-200000);
-            TextObject hw = new TextObject("{=mfywicsm78}You paid {Price} Gold and received {Item}.", null); hw.SetTextVariable("Price", "200,000".ToString()); hw.SetTextVariable("Item", it.Name);
-            MBInformationManager.AddQuickInformation(hw, 4000);
+            TextObject message = new TextObject("{=mfywicsm78}You paid {Price} Gold and received {Item}.", null); message.SetTextVariable("Price", "200,000"); message.SetTextVariable("Item", it.Name);
+            MBInformationManager.AddQuickInformation(message, 4000);
         }
         private void Invisible_Helmet_3()
         {
             ItemObject it = TaleWorlds.ObjectSystem.MBObjectManager.Instance.GetObject<ItemObject>("wic_helmet_3");
             TaleWorlds.CampaignSystem.Party.MobileParty.MainParty.ItemRoster.AddToCounts(it, 1);
             TaleWorlds.CampaignSystem.Hero.MainHero.ChangeHeroGold(-600000);
-            TextObject hw = new TextObject("{=mfywicsm78}You paid {Price} Gold and received {Item}.", null); hw.SetTextVariable("Price", "600,000".ToString()); hw.SetTextVariable("Item", it.Name);
-            MBInformationManager.AddQuickInformation(hw, 4000);
+            TextObject message = new TextObject("{=mfywicsm78}You paid {Price} Gold and received {Item}.", null); message.SetTextVariable("Price", "600,000"); message.SetTextVariable("Item", it.Name);
+            MBInformationManager.AddQuickInformation(message, 4000);
         }
 
 
@@ -1088,24 +1088,24 @@ namespace Women_In_Calradia
             ItemObject it = TaleWorlds.ObjectSystem.MBObjectManager.Instance.GetObject<ItemObject>("wic_shoulder_0");
             TaleWorlds.CampaignSystem.Party.MobileParty.MainParty.ItemRoster.AddToCounts(it, 1);
             TaleWorlds.CampaignSystem.Hero.MainHero.ChangeHeroGold(-10000);
-            TextObject hw = new TextObject("{=mfywicsm78}You paid {Price} Gold and received {Item}.", null); hw.SetTextVariable("Price", "10,000".ToString()); hw.SetTextVariable("Item", it.Name);
-            MBInformationManager.AddQuickInformation(hw, 4000);
+            TextObject message = new TextObject("{=mfywicsm78}You paid {Price} Gold and received {Item}.", null); message.SetTextVariable("Price", "10,000"); message.SetTextVariable("Item", it.Name);
+            MBInformationManager.AddQuickInformation(message, 4000);
         }
         private void Invisible_Shoulder_1()
         {
             ItemObject it = TaleWorlds.ObjectSystem.MBObjectManager.Instance.GetObject<ItemObject>("wic_shoulder_1");
             TaleWorlds.CampaignSystem.Party.MobileParty.MainParty.ItemRoster.AddToCounts(it, 1);
             TaleWorlds.CampaignSystem.Hero.MainHero.ChangeHeroGold(-30000);
-            TextObject hw = new TextObject("{=mfywicsm78}You paid {Price} Gold and received {Item}.", null); hw.SetTextVariable("Price", "30,000".ToString()); hw.SetTextVariable("Item", it.Name);
-            MBInformationManager.AddQuickInformation(hw, 4000);
+            TextObject message = new TextObject("{=mfywicsm78}You paid {Price} Gold and received {Item}.", null); message.SetTextVariable("Price", "30,000"); message.SetTextVariable("Item", it.Name);
+            MBInformationManager.AddQuickInformation(message, 4000);
         }
         private void Invisible_Shoulder_2()
         {
             ItemObject it = TaleWorlds.ObjectSystem.MBObjectManager.Instance.GetObject<ItemObject>("wic_shoulder_2");
             TaleWorlds.CampaignSystem.Party.MobileParty.MainParty.ItemRoster.AddToCounts(it, 1);
             TaleWorlds.CampaignSystem.Hero.MainHero.ChangeHeroGold(-120000);
-            TextObject hw = new TextObject("{=mfywicsm78}You paid {Price} Gold and received {Item}.", null); hw.SetTextVariable("Price", "120,000".ToString()); hw.SetTextVariable("Item", it.Name);
-            MBInformationManager.AddQuickInformation(hw, 4000);
+            TextObject message = new TextObject("{=mfywicsm78}You paid {Price} Gold and received {Item}.", null); message.SetTextVariable("Price", "120,000"); message.SetTextVariable("Item", it.Name);
+            MBInformationManager.AddQuickInformation(message, 4000);
 
         }
         private void Invisible_Shoulder_3()
@@ -1113,14 +1113,14 @@ namespace Women_In_Calradia
             ItemObject it = TaleWorlds.ObjectSystem.MBObjectManager.Instance.GetObject<ItemObject>("wic_shoulder_3");
             TaleWorlds.CampaignSystem.Party.MobileParty.MainParty.ItemRoster.AddToCounts(it, 1);
             TaleWorlds.CampaignSystem.Hero.MainHero.ChangeHeroGold(-300000);
-            TextObject hw = new TextObject("{=mfywicsm78}You paid {Price} Gold and received {Item}.", null); hw.SetTextVariable("Price", "300,000".ToString()); hw.SetTextVariable("Item", it.Name);
-            MBInformationManager.AddQuickInformation(hw, 4000);
+            TextObject message = new TextObject("{=mfywicsm78}You paid {Price} Gold and received {Item}.", null); message.SetTextVariable("Price", "300,000"); message.SetTextVariable("Item", it.Name);
+            MBInformationManager.AddQuickInformation(message, 4000);
         }
 
         //버터
-        private bool Mangnani_price_0(out TextObject? text)
+        private bool Hot_Butter_price_0(out TextObject? text)
         {
-            // Single fixed price. The option's condition (ChangGGo[3] == 0) limits the purchase to
+            // Single fixed price. The option's condition (Inventory[3] == 0) limits the purchase to
             // while no butter is counted.
             bool enough; int PRICE; PRICE = 300000;
            
@@ -1133,17 +1133,17 @@ namespace Women_In_Calradia
             {
                 enough = false;
             }
-            text = new TextObject("{=mfywicsm77}This item is priced at {Price} Gold. {Price} Gold is required.", null); text.SetTextVariable("Price", "300,000".ToString()); return enough;
+            text = new TextObject("{=mfywicsm77}This item is priced at {Price} Gold. {Price} Gold is required.", null); text.SetTextVariable("Price", "300,000"); return enough;
         }
 
-        private void Mangnani_butter_0()
+        private void Hot_Butter_0()
         {
             // Persisted ownership flag read by the buy condition. Once it is above zero, the buy
             // line is hidden.
-            ChangGGo[3] = ChangGGo[3] + 1;
+            Inventory[3] = Inventory[3] + 1;
             TaleWorlds.CampaignSystem.Hero.MainHero.ChangeHeroGold(-300000);
 
-            TextObject totext = new TextObject("{=mfywicsm78}You paid {Price} Gold and received {Item}.", null); totext.SetTextVariable("Price", "300,000".ToString()); totext.SetTextVariable("Item", new TextObject("{=mfywicsm84}Hot Butter", null));
+            TextObject totext = new TextObject("{=mfywicsm78}You paid {Price} Gold and received {Item}.", null); totext.SetTextVariable("Price", "300,000"); totext.SetTextVariable("Item", new TextObject("{=mfywicsm84}Hot Butter", null));
             MBInformationManager.AddQuickInformation(totext, 4000);
         }
 
@@ -1232,7 +1232,7 @@ namespace Women_In_Calradia
             {
                 enough = false;
             }
-            text = new TextObject("{=mfywicsm85}{Price} Gold is required for this action.", null); text.SetTextVariable("Price", "200,000".ToString()); return enough;
+            text = new TextObject("{=mfywicsm85}{Price} Gold is required for this action.", null); text.SetTextVariable("Price", "200,000"); return enough;
         }
 
 
@@ -1246,8 +1246,8 @@ namespace Women_In_Calradia
             if (needgold == true)
             {
                 TaleWorlds.CampaignSystem.Hero.MainHero.ChangeHeroGold(-200000); 
-                TextObject a = new TextObject("{=mfywicsm86}You paid {Price} Gold.", null); a.SetTextVariable("Price", "200,000".ToString());
-                InformationManager.DisplayMessage(new InformationMessage(a.ToString()));
+                TextObject message = new TextObject("{=mfywicsm86}You paid {Price} Gold.", null); message.SetTextVariable("Price", "200,000");
+                InformationManager.DisplayMessage(new InformationMessage(message.ToString()));
             }
 
 

@@ -24,7 +24,7 @@ namespace Women_In_Calradia
     {
         /// <summary>
         /// Both the relationship score (index 0) and the index 2 score must clear fixed thresholds.
-        /// The galdae offsets used elsewhere are not applied here.
+        /// The random penalties used elsewhere are not applied here.
         /// </summary>
         bool begg()
         {
@@ -81,10 +81,10 @@ namespace Women_In_Calradia
         bool shecomefirst()
         {
             // She only proposes to an unmarried male player, after 6 days at stage 0, when both
-            // scores exceed their galdae offsets by 30 and 10.
+            // scores exceed their random penalties by 30 and 10.
             if (Hero.MainHero.IsFemale) { return false; }
             if(Hero.MainHero.Spouse != null) { return false; }
-            else if (times2[currentHeroNumber].ElapsedDaysUntilNow > 6 && stage[currentHeroNumber] == 0 && currentHeroScore[0] - galdae1 >= 30 && currentHeroScore[2] - galdae2 >= 10)
+            else if (times2[currentHeroNumber].ElapsedDaysUntilNow > 6 && stage[currentHeroNumber] == 0 && currentHeroScore[0] - randomScorePenalty >= 30 && currentHeroScore[2] - randomRelationPenalty >= 10)
             {
                 // Any hero already at a stage above 0 blocks the proposal, so she never proposes
                 // while the player has another active partner.
@@ -205,19 +205,19 @@ namespace Women_In_Calradia
 
         bool WIC10_C2()
         {
-            if (currentHeroScore[0] - galdae1 >= 35 && currentHeroScore[2] - galdae2 >= 5) { return true; } else { return false; }
+            if (currentHeroScore[0] - randomScorePenalty >= 35 && currentHeroScore[2] - randomRelationPenalty >= 5) { return true; } else { return false; }
         }
 
         bool WIC10_C3()
         {
-            if (sit1[currentHeroNumber] > 1 && currentHeroScore[0] - galdae1 >= 50 && currentHeroScore[2] - galdae2 >= 10) { return true; } else { return false; }
+            if (sit1[currentHeroNumber] > 1 && currentHeroScore[0] - randomScorePenalty >= 50 && currentHeroScore[2] - randomRelationPenalty >= 10) { return true; } else { return false; }
         }
 
         void WIC10_R1()
         {
             // Taking the lighter option costs a little relation only when the hero qualified for
             // the better ones. The cooldown restarts either way.
-            if (currentHeroScore[0] - galdae1 >= 35 && currentHeroScore[2] - galdae2 >= 5) { ZALVERO_Library.AlertMessage(-2, Hero.OneToOneConversationHero); }
+            if (currentHeroScore[0] - randomScorePenalty >= 35 && currentHeroScore[2] - randomRelationPenalty >= 5) { ZALVERO_Library.AlertMessage(-2, Hero.OneToOneConversationHero); }
             times5 = CampaignTime.Now;
         }
 
@@ -245,10 +245,10 @@ namespace Women_In_Calradia
                 {
                     if (deactiveheroes != null && !deactiveheroes.IsEmpty()) { if (deactiveheroes.Contains(i)) { continue; } }
                     // Each other active partner (stage above zero, not this one, not listed in
-                    // deactiveheroes) rolls for one jealousy point: 1 in 5 when ChangGGo[3] is
+                    // deactiveheroes) rolls for one jealousy point: 1 in 5 when Inventory[3] is
                     // non-zero, otherwise 1 in 4. If the merchant behavior lookup throws, the 1 in
                     // 4 chance is used.
-                    try { if (Campaign.Current.GetCampaignBehavior<ZALVERO_Merchant>()?.ChangGGo[3] != 0) { if (random.Next(5) == 0) { punishment[i] += 1; } } else { if (random.Next(4) == 0) { punishment[i] += 1; } } } catch { if (random.Next(4) == 0) { punishment[i] += 1; } }
+                    try { if (Campaign.Current.GetCampaignBehavior<ZALVERO_Merchant>()?.Inventory[3] != 0) { if (random.Next(5) == 0) { punishment[i] += 1; } } else { if (random.Next(4) == 0) { punishment[i] += 1; } } } catch { if (random.Next(4) == 0) { punishment[i] += 1; } }
                     continue;
                 }
             }
@@ -275,9 +275,9 @@ namespace Women_In_Calradia
                 {
                     if (deactiveheroes != null && !deactiveheroes.IsEmpty()) { if (deactiveheroes.Contains(i)) { continue; } }
                     // The jealousy roll is one step harsher than after the lighter option: 1 in 4
-                    // when ChangGGo[3] is non-zero, otherwise 1 in 3, and 1 in 3 if the lookup
+                    // when Inventory[3] is non-zero, otherwise 1 in 3, and 1 in 3 if the lookup
                     // throws.
-                    try { if (Campaign.Current.GetCampaignBehavior<ZALVERO_Merchant>()?.ChangGGo[3] != 0) { if (random.Next(4) == 0) { punishment[i] += 1; } } else { if (random.Next(3) == 0) { punishment[i] += 1; } } } catch { if (random.Next(3) == 0) { punishment[i] += 1; } }
+                    try { if (Campaign.Current.GetCampaignBehavior<ZALVERO_Merchant>()?.Inventory[3] != 0) { if (random.Next(4) == 0) { punishment[i] += 1; } } else { if (random.Next(3) == 0) { punishment[i] += 1; } } } catch { if (random.Next(3) == 0) { punishment[i] += 1; } }
                     continue;
                 }
             }
@@ -298,17 +298,17 @@ namespace Women_In_Calradia
 
         bool WIC11_C2()
         {
-            if (currentHeroScore[0] - galdae1 >= 35 && currentHeroScore[2] - galdae2 >= 5) { return true; } else { return false; }
+            if (currentHeroScore[0] - randomScorePenalty >= 35 && currentHeroScore[2] - randomRelationPenalty >= 5) { return true; } else { return false; }
         }
 
         bool WIC11_C3()
         {
-            if (sit2[currentHeroNumber] > 1 && currentHeroScore[0] - galdae1 >= 50 && currentHeroScore[2] - galdae2 >= 10) { return true; } else { return false; }
+            if (sit2[currentHeroNumber] > 1 && currentHeroScore[0] - randomScorePenalty >= 50 && currentHeroScore[2] - randomRelationPenalty >= 10) { return true; } else { return false; }
         }
 
         void WIC11_R1()
         {
-            if (currentHeroScore[0] - galdae1 >= 35 && currentHeroScore[2] - galdae2 >= 5) { ZALVERO_Library.AlertMessage(-2, Hero.OneToOneConversationHero); }
+            if (currentHeroScore[0] - randomScorePenalty >= 35 && currentHeroScore[2] - randomRelationPenalty >= 5) { ZALVERO_Library.AlertMessage(-2, Hero.OneToOneConversationHero); }
             times5 = CampaignTime.Now;
         }
 
@@ -331,7 +331,7 @@ namespace Women_In_Calradia
                 if (stage[i] > 0 && i != currentHeroNumber)
                 {
                     if (deactiveheroes != null && !deactiveheroes.IsEmpty()) { if (deactiveheroes.Contains(i)) { continue; } }
-                    try { if (Campaign.Current.GetCampaignBehavior<ZALVERO_Merchant>()?.ChangGGo[3] != 0) { if (random.Next(5) == 0) { punishment[i] += 1; } } else { if (random.Next(4) == 0) { punishment[i] += 1; } } } catch { if (random.Next(4) == 0) { punishment[i] += 1; } }
+                    try { if (Campaign.Current.GetCampaignBehavior<ZALVERO_Merchant>()?.Inventory[3] != 0) { if (random.Next(5) == 0) { punishment[i] += 1; } } else { if (random.Next(4) == 0) { punishment[i] += 1; } } } catch { if (random.Next(4) == 0) { punishment[i] += 1; } }
                     continue;
                 }
             }
@@ -360,7 +360,7 @@ namespace Women_In_Calradia
                 if (stage[i] > 0 && i != currentHeroNumber)
                 {
                     if (deactiveheroes != null && !deactiveheroes.IsEmpty()) { if (deactiveheroes.Contains(i)) { continue; } }
-                    try { if (Campaign.Current.GetCampaignBehavior<ZALVERO_Merchant>()?.ChangGGo[3] != 0) { if (random.Next(4) == 0) { punishment[i] += 1; } } else { if (random.Next(3) == 0) { punishment[i] += 1; } } } catch { if (random.Next(3) == 0) { punishment[i] += 1; } }
+                    try { if (Campaign.Current.GetCampaignBehavior<ZALVERO_Merchant>()?.Inventory[3] != 0) { if (random.Next(4) == 0) { punishment[i] += 1; } } else { if (random.Next(3) == 0) { punishment[i] += 1; } } } catch { if (random.Next(3) == 0) { punishment[i] += 1; } }
                     continue;
                 }
             }
@@ -379,14 +379,14 @@ namespace Women_In_Calradia
 
         bool WIC12_C1()
         {
-            CraftingCampaignBehavior cc = Campaign.Current.GetCampaignBehavior<CraftingCampaignBehavior>();
+            CraftingCampaignBehavior crafting = Campaign.Current.GetCampaignBehavior<CraftingCampaignBehavior>();
             // Stamina aid requires being in a settlement and a longer cooldown than the other
             // activities: more than 3 days.
             if (times5.ElapsedDaysUntilNow > 3 && stage[currentHeroNumber] > 0 && Hero.MainHero.CurrentSettlement != null)
             {
                 // If the maximum crafting stamina were 0, this float division would give NaN or
                 // infinity rather than throw.
-                float tempNum = (float)cc.GetHeroCraftingStamina(Hero.MainHero) / (float)cc.GetMaxHeroCraftingStamina(Hero.MainHero);
+                float tempNum = (float)crafting.GetHeroCraftingStamina(Hero.MainHero) / (float)crafting.GetMaxHeroCraftingStamina(Hero.MainHero);
                 if (tempNum <= 0.75) { return true; } else { return false; }
             }
             else { return false; }
@@ -394,27 +394,27 @@ namespace Women_In_Calradia
 
         bool WIC12_C2()
         {
-            if (currentHeroScore[0] - galdae1 >= 35 && currentHeroScore[2] - galdae2 >= 5) { return true; } else { return false; }
+            if (currentHeroScore[0] - randomScorePenalty >= 35 && currentHeroScore[2] - randomRelationPenalty >= 5) { return true; } else { return false; }
         }
 
         bool WIC12_C3()
         {
-            if (sit3[currentHeroNumber] > 1 && currentHeroScore[0] - galdae1 >= 50 && currentHeroScore[2] - galdae2 >= 10) { return true; } else { return false; }
+            if (sit3[currentHeroNumber] > 1 && currentHeroScore[0] - randomScorePenalty >= 50 && currentHeroScore[2] - randomRelationPenalty >= 10) { return true; } else { return false; }
         }
 
         void WIC12_R1()
         {
-            if (currentHeroScore[0] - galdae1 >= 35 && currentHeroScore[2] - galdae2 >= 5) { ZALVERO_Library.AlertMessage(-2, Hero.OneToOneConversationHero); }
+            if (currentHeroScore[0] - randomScorePenalty >= 35 && currentHeroScore[2] - randomRelationPenalty >= 5) { ZALVERO_Library.AlertMessage(-2, Hero.OneToOneConversationHero); }
             times5 = CampaignTime.Now;
         }
 
         void WIC12_R2()
         {
-            CraftingCampaignBehavior cc = Campaign.Current.GetCampaignBehavior<CraftingCampaignBehavior>();
+            CraftingCampaignBehavior crafting = Campaign.Current.GetCampaignBehavior<CraftingCampaignBehavior>();
             InformationManager.DisplayMessage(new InformationMessage(new TextObject("{=mfywicsm40}Your stamina has been restored by 33%.").ToString()));
             // Stamina is raised by a third of the maximum and capped at it. For example, 30 of 120
             // becomes min(120, 30 + 40) = 70.
-            cc.SetHeroCraftingStamina(Hero.MainHero, (int)Math.Min(cc.GetMaxHeroCraftingStamina(Hero.MainHero), cc.GetHeroCraftingStamina(Hero.MainHero) + cc.GetMaxHeroCraftingStamina(Hero.MainHero) / 3));
+            crafting.SetHeroCraftingStamina(Hero.MainHero, (int)Math.Min(crafting.GetMaxHeroCraftingStamina(Hero.MainHero), crafting.GetHeroCraftingStamina(Hero.MainHero) + crafting.GetMaxHeroCraftingStamina(Hero.MainHero) / 3));
             sit3[currentHeroNumber] += 1;
             if (sit3[currentHeroNumber] > 10) { sit3[currentHeroNumber] = 10; }
             times5 = CampaignTime.Now;
@@ -424,7 +424,7 @@ namespace Women_In_Calradia
                 if (stage[i] > 0 && i != currentHeroNumber)
                 {
                     if (deactiveheroes != null && !deactiveheroes.IsEmpty()) { if (deactiveheroes.Contains(i)) { continue; } }
-                    try { if (Campaign.Current.GetCampaignBehavior<ZALVERO_Merchant>()?.ChangGGo[3] != 0) { if (random.Next(5) == 0) { punishment[i] += 1; } } else { if (random.Next(4) == 0) { punishment[i] += 1; } } } catch { if (random.Next(4) == 0) { punishment[i] += 1; } }
+                    try { if (Campaign.Current.GetCampaignBehavior<ZALVERO_Merchant>()?.Inventory[3] != 0) { if (random.Next(5) == 0) { punishment[i] += 1; } } else { if (random.Next(4) == 0) { punishment[i] += 1; } } } catch { if (random.Next(4) == 0) { punishment[i] += 1; } }
                     continue;
                 }
             }
@@ -433,11 +433,11 @@ namespace Women_In_Calradia
 
         void WIC12_R3()
         {
-            CraftingCampaignBehavior cc = Campaign.Current.GetCampaignBehavior<CraftingCampaignBehavior>();
+            CraftingCampaignBehavior crafting = Campaign.Current.GetCampaignBehavior<CraftingCampaignBehavior>();
             InformationManager.DisplayMessage(new InformationMessage(new TextObject("{=mfywicsm41}Your stamina has been restored by 50%.").ToString()));
             InformationManager.DisplayMessage(new InformationMessage(new TextObject("{=mfywicsm29}She seems to like.").ToString()));
             ZALVERO_Library.AlertMessage(3, Hero.OneToOneConversationHero);
-            cc.SetHeroCraftingStamina(Hero.MainHero, (int)Math.Min(cc.GetMaxHeroCraftingStamina(Hero.MainHero), cc.GetHeroCraftingStamina(Hero.MainHero) + cc.GetMaxHeroCraftingStamina(Hero.MainHero) / 2));
+            crafting.SetHeroCraftingStamina(Hero.MainHero, (int)Math.Min(crafting.GetMaxHeroCraftingStamina(Hero.MainHero), crafting.GetHeroCraftingStamina(Hero.MainHero) + crafting.GetMaxHeroCraftingStamina(Hero.MainHero) / 2));
             sit3[currentHeroNumber] += 1;
             if (sit3[currentHeroNumber] > 10) { sit3[currentHeroNumber] = 10; }
             times5 = CampaignTime.Now;
@@ -447,7 +447,7 @@ namespace Women_In_Calradia
                 if (stage[i] > 0 && i != currentHeroNumber)
                 {
                     if (deactiveheroes != null && !deactiveheroes.IsEmpty()) { if (deactiveheroes.Contains(i)) { continue; } }
-                    try { if (Campaign.Current.GetCampaignBehavior<ZALVERO_Merchant>()?.ChangGGo[3] != 0) { if (random.Next(4) == 0) { punishment[i] += 1; } } else { if (random.Next(3) == 0) { punishment[i] += 1; } } } catch { if (random.Next(3) == 0) { punishment[i] += 1; } }
+                    try { if (Campaign.Current.GetCampaignBehavior<ZALVERO_Merchant>()?.Inventory[3] != 0) { if (random.Next(4) == 0) { punishment[i] += 1; } } else { if (random.Next(3) == 0) { punishment[i] += 1; } } } catch { if (random.Next(3) == 0) { punishment[i] += 1; } }
                     continue;
                 }
             }
@@ -472,12 +472,12 @@ namespace Women_In_Calradia
 
         bool WIC13_C2()
         {
-            if (currentHeroScore[0] - galdae1 >= 35 && currentHeroScore[2] - galdae2 >= 5) { return true; } else { return false; }
+            if (currentHeroScore[0] - randomScorePenalty >= 35 && currentHeroScore[2] - randomRelationPenalty >= 5) { return true; } else { return false; }
         }
 
         bool WIC13_C3()
         {
-            if (sit4[currentHeroNumber] > 1 && currentHeroScore[0] - galdae1 >= 50 && currentHeroScore[2] - galdae2 >= 10) { return true; } else { return false; }
+            if (sit4[currentHeroNumber] > 1 && currentHeroScore[0] - randomScorePenalty >= 50 && currentHeroScore[2] - randomRelationPenalty >= 10) { return true; } else { return false; }
         }
 
         void WIC13_R1()
@@ -495,7 +495,7 @@ namespace Women_In_Calradia
             // The item is looked up by the id "meat". If the object manager has no such item,
             // AddToCounts receives null.
             PartyBase.MainParty.ItemRoster.AddToCounts(MBObjectManager.Instance.GetObject<ItemObject>("meat"), num);
-            if (currentHeroScore[0] - galdae1 >= 35 && currentHeroScore[2] - galdae2 >= 5) { ZALVERO_Library.AlertMessage(-2, Hero.OneToOneConversationHero); }
+            if (currentHeroScore[0] - randomScorePenalty >= 35 && currentHeroScore[2] - randomRelationPenalty >= 5) { ZALVERO_Library.AlertMessage(-2, Hero.OneToOneConversationHero); }
             times5 = CampaignTime.Now;
         }
 
@@ -520,7 +520,7 @@ namespace Women_In_Calradia
                 if (stage[i] > 0 && i != currentHeroNumber)
                 {
                     if (deactiveheroes != null && !deactiveheroes.IsEmpty()) { if (deactiveheroes.Contains(i)) { continue; } }
-                    try { if (Campaign.Current.GetCampaignBehavior<ZALVERO_Merchant>()?.ChangGGo[3] != 0) { if (random.Next(5) == 0) { punishment[i] += 1; } } else { if (random.Next(4) == 0) { punishment[i] += 1; } } } catch { if (random.Next(4) == 0) { punishment[i] += 1; } }
+                    try { if (Campaign.Current.GetCampaignBehavior<ZALVERO_Merchant>()?.Inventory[3] != 0) { if (random.Next(5) == 0) { punishment[i] += 1; } } else { if (random.Next(4) == 0) { punishment[i] += 1; } } } catch { if (random.Next(4) == 0) { punishment[i] += 1; } }
                     continue;
                 }
             }

@@ -35,15 +35,15 @@ namespace Women_In_Calradia
                 eventconditionswitch = new bool[15];
 
                 hidesuccess = 0;
-                // The merchant behavior is optional: its ChangGGo counters are cleared only when
+                // The merchant behavior is optional: its Inventory counters are cleared only when
                 // that behavior is registered and the Merchant setting is on, otherwise the reset
                 // is skipped.
                 if (Campaign.Current.GetCampaignBehavior<ZALVERO_Merchant>() != null && Settings.Instance.Merchant)
                 {
-                    Campaign.Current.GetCampaignBehavior<ZALVERO_Merchant>().ChangGGo[0] = 0;
-                    Campaign.Current.GetCampaignBehavior<ZALVERO_Merchant>().ChangGGo[1] = 0;
-                    Campaign.Current.GetCampaignBehavior<ZALVERO_Merchant>().ChangGGo[2] = 0;
-                    Campaign.Current.GetCampaignBehavior<ZALVERO_Merchant>().ChangGGo[3] = 0;
+                    Campaign.Current.GetCampaignBehavior<ZALVERO_Merchant>().Inventory[0] = 0;
+                    Campaign.Current.GetCampaignBehavior<ZALVERO_Merchant>().Inventory[1] = 0;
+                    Campaign.Current.GetCampaignBehavior<ZALVERO_Merchant>().Inventory[2] = 0;
+                    Campaign.Current.GetCampaignBehavior<ZALVERO_Merchant>().Inventory[3] = 0;
                 }
             }
         }

@@ -195,8 +195,8 @@ namespace Women_In_Calradia
             // Indices 4, 5 and 6 are weighted three times so they compete with the others on one
             // scale. Only indices 2 to 6 are searched below, so index 0, 1 and 7 are never weak
             // points.
-            int[] tems = new int[8] { currentHeroScore[0], currentHeroScore[1], currentHeroScore[2], currentHeroScore[3], currentHeroScore[4] * 3, currentHeroScore[5] * 3, currentHeroScore[6] * 3, currentHeroScore[7] };
-            int tema = 0;
+            int[] weightedScores = new int[8] { currentHeroScore[0], currentHeroScore[1], currentHeroScore[2], currentHeroScore[3], currentHeroScore[4] * 3, currentHeroScore[5] * 3, currentHeroScore[6] * 3, currentHeroScore[7] };
+            int weakest = 0;
             if (!weak.IsEmpty())
             {
                 weak.Clear();
@@ -206,20 +206,20 @@ namespace Women_In_Calradia
             // rounds pick 6, then 2, then 4. All three are under 15, so all become weak points.
             for (int i = 0; i < 3; i++)
             {
-                // 500 is a ceiling: a weighted score of 500 or more is never chosen, and tema
+                // 500 is a ceiling: a weighted score of 500 or more is never chosen, and weakest
                 // keeps the index from the round before.
-                int tem = 500;
+                int lowest = 500;
                 for (int k = 2; k < 7; k++)
                 {
-                    if (tem > tems[k])
+                    if (lowest > weightedScores[k])
                     {
-                        tem = tems[k];
-                        tema = k;
+                        lowest = weightedScores[k];
+                        weakest = k;
                     }
                 }
                 // A pick counts as a weak point only below 15. Each weak point clears the next
                 // done flag, in the order 0, 1, 2.
-                if (tems[tema] < 15)
+                if (weightedScores[weakest] < 15)
                 {
                     if (done[0] == true)
                     {
@@ -233,11 +233,11 @@ namespace Women_In_Calradia
                     {
                         done[2] = false;
                     }
-                    weak.Add(tema);
+                    weak.Add(weakest);
                 }
                 // 999 exceeds the 500 ceiling, so an index already picked is skipped in later
                 // rounds.
-                tems[tema] = 999;
+                weightedScores[weakest] = 999;
             }
             // With fewer than three weak points, done[2] is still true and the suitor starts with
             // 3 points. With three weak points, all flags are false and nothing is added here.
@@ -263,8 +263,9 @@ namespace Women_In_Calradia
         bool PCS() // 1차 성공
         {
             // Passes only once every weak point has been answered, so all three flags are true
-            // again. The total of points, currentHeroScore[0] and minus galdae1 must reach 55.
-            if (justdontlike == false && done[0] && done[1] && done[2] && pscore + currentHeroScore[0] - galdae1 >= 55)
+            // again. The total of points, currentHeroScore[0] and minus randomScorePenalty must
+            // reach 55.
+            if (justdontlike == false && done[0] && done[1] && done[2] && pscore + currentHeroScore[0] - randomScorePenalty >= 55)
             {
                 return true;
             }
@@ -274,7 +275,7 @@ namespace Women_In_Calradia
         {
             // The same gate as PCS with the threshold inverted. For a given state, exactly one of
             // PCS and PCF is true once all flags are set.
-            if (justdontlike == false && done[0] && done[1] && done[2] && pscore + currentHeroScore[0] - galdae1 < 55)
+            if (justdontlike == false && done[0] && done[1] && done[2] && pscore + currentHeroScore[0] - randomScorePenalty < 55)
             {
                 return true;
             }
@@ -284,7 +285,7 @@ namespace Women_In_Calradia
         {
             // A PCS success with fewer than 8 persuasion points. Example: 3 starting points plus
             // one 4-point answer gives 7, which qualifies.
-            if (justdontlike == false && done[0] && done[1] && done[2] && pscore + currentHeroScore[0] - galdae1 >= 55 && pscore < 8)
+            if (justdontlike == false && done[0] && done[1] && done[2] && pscore + currentHeroScore[0] - randomScorePenalty >= 55 && pscore < 8)
             {
                 return true;
             }
@@ -1221,7 +1222,7 @@ namespace Women_In_Calradia
             {
                 // With no ZALVERO_Merchant behavior, the ?. yields null, and null != 0 is true, so the
                 // lighter multiplier applies. Any exception falls back to the harsher one.
-                if (Campaign.Current.GetCampaignBehavior<ZALVERO_Merchant>()?.ChangGGo[3] != 0)
+                if (Campaign.Current.GetCampaignBehavior<ZALVERO_Merchant>()?.Inventory[3] != 0)
                 {
                     // The penalty scales with the stored punishment. Example: punishment 40 gives
                     // -80 here and -200 on the other branch.
@@ -1246,7 +1247,7 @@ namespace Women_In_Calradia
             {
                 // Same rule as Punishresult1 with larger multipliers: -5 with the merchant value
                 // set, otherwise -10. The exception path uses -10.
-                if (Campaign.Current.GetCampaignBehavior<ZALVERO_Merchant>()?.ChangGGo[3] != 0)
+                if (Campaign.Current.GetCampaignBehavior<ZALVERO_Merchant>()?.Inventory[3] != 0)
                 {
                     ZALVERO_Library.AlertMessage(punishment[currentHeroNumber] * -5, Hero.OneToOneConversationHero);
                 }

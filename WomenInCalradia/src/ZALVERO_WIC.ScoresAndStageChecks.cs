@@ -225,11 +225,11 @@ namespace Women_In_Calradia
                 currentHeroScore[5] = score5;
                 currentHeroScore[6] = score6;
                 currentHeroScore[7] = score7;
-                // galdae1 (0 to 14) and galdae2 (0 to 4) are redrawn on every calculation. The
-                // stage checks subtract them from the total and the relation part, so the same
-                // hero can pass or fail on different days.
-                galdae1 = random.Next(0, 15);
-                galdae2 = random.Next(0, 5);
+                // randomScorePenalty (0 to 14) and randomRelationPenalty (0 to 4) are redrawn on
+                // every calculation. The stage checks subtract them from the total and the
+                // relation part, so the same hero can pass or fail on different days.
+                randomScorePenalty = random.Next(0, 15);
+                randomRelationPenalty = random.Next(0, 5);
             }
         }
 
@@ -533,8 +533,8 @@ namespace Women_In_Calradia
             textObject.SetTextVariable("Item", this.tournamentwinitem.Name);
             InformationManager.DisplayMessage(new InformationMessage(textObject.ToString()));
 
-            // The score is recalculated after the relation change, which also redraws galdae1 and
-            // galdae2.
+            // The score is recalculated after the relation change, which also redraws
+            // randomScorePenalty and randomRelationPenalty.
             this.WIC_Calaulate(Hero.OneToOneConversationHero);
         }
         /*  Functions for marriage  */
@@ -589,10 +589,10 @@ namespace Women_In_Calradia
                 if (this.times2[this.currentHeroNumber].ElapsedDaysUntilNow > 6)
                 {
                     // Stage 0 fails for a male MainHero more than 6 days after times2 if the total
-                    // minus galdae1 is below 15, or the relation part minus galdae2 is below 0.
-                    // This is the exact complement of the score test in CheckStage1S and
-                    // CheckStage1Q.
-                    if (this.currentHeroScore[0] - this.galdae1 < 15 || this.currentHeroScore[2] - this.galdae2 < 0)
+                    // minus randomScorePenalty is below 15, or the relation part minus
+                    // randomRelationPenalty is below 0. This is the exact complement of the score
+                    // test in CheckStage1S and CheckStage1Q.
+                    if (this.currentHeroScore[0] - this.randomScorePenalty < 15 || this.currentHeroScore[2] - this.randomRelationPenalty < 0)
                     {
                         return true;
                     }
@@ -609,7 +609,7 @@ namespace Women_In_Calradia
             {
                 if (this.times2[this.currentHeroNumber].ElapsedDaysUntilNow > 6)
                 {
-                    if (this.currentHeroScore[0] - this.galdae1 >= 15 && this.currentHeroScore[2] - this.galdae2 >= 0)
+                    if (this.currentHeroScore[0] - this.randomScorePenalty >= 15 && this.currentHeroScore[2] - this.randomRelationPenalty >= 0)
                     {
                         // Any index that is not another active courtship, including the current
                         // hero, falls through to the spouse check. An existing spouse therefore
@@ -645,7 +645,7 @@ namespace Women_In_Calradia
             {
                 if (this.times2[this.currentHeroNumber].ElapsedDaysUntilNow > 6)
                 {
-                    if (this.currentHeroScore[0] - this.galdae1 >= 15 && this.currentHeroScore[2] - this.galdae2 >= 0)
+                    if (this.currentHeroScore[0] - this.randomScorePenalty >= 15 && this.currentHeroScore[2] - this.randomRelationPenalty >= 0)
                     {
                         // Uses the same loop as CheckStage1S with the results inverted. When the
                         // score passes but a rival or spouse exists, the player is offered the
@@ -695,10 +695,10 @@ namespace Women_In_Calradia
                 tpunishment = allstage1 / 2;
             }
 
-            // The proposal path needs total - galdae1 - allstage1 >= 30 and relation - galdae2 -
-            // tpunishment >= 3. CheckStage1QS tests the exact opposite, so exactly one of the two
-            // holds.
-            if (this.currentHeroScore[0] - this.galdae1 - allstage1 < 30 || this.currentHeroScore[2] - this.galdae2 - tpunishment < 3)
+            // The proposal path needs total - randomScorePenalty - allstage1 >= 30 and relation -
+            // randomRelationPenalty - tpunishment >= 3. CheckStage1QS tests the exact opposite, so
+            // exactly one of the two holds.
+            if (this.currentHeroScore[0] - this.randomScorePenalty - allstage1 < 30 || this.currentHeroScore[2] - this.randomRelationPenalty - tpunishment < 3)
             {
                 return true;
             }
@@ -726,7 +726,7 @@ namespace Women_In_Calradia
                 tpunishment = allstage1 / 2;
             }
 
-            if (this.currentHeroScore[0] - this.galdae1 - allstage1 >= 30 && this.currentHeroScore[2] - this.galdae2 - tpunishment >= 3)
+            if (this.currentHeroScore[0] - this.randomScorePenalty - allstage1 >= 30 && this.currentHeroScore[2] - this.randomRelationPenalty - tpunishment >= 3)
             {
                 return true;
             }
@@ -791,7 +791,7 @@ namespace Women_In_Calradia
                 {
                     if (this.times2[this.currentHeroNumber].ElapsedDaysUntilNow > 6)
                     {
-                        if (this.currentHeroScore[0] - this.galdae1 < 40)
+                        if (this.currentHeroScore[0] - this.randomScorePenalty < 40)
                         {
                             return true;
                         }
@@ -812,8 +812,9 @@ namespace Women_In_Calradia
                     if (this.times2[this.currentHeroNumber].ElapsedDaysUntilNow > 6)
                     {
                         // The stage 2 score bands are: below 40 fails, 40 to 64 gives the plus
-                        // branch, and 65 or more succeeds, all after subtracting galdae1.
-                        if (this.currentHeroScore[0] - this.galdae1 >= 40 && this.currentHeroScore[0] - this.galdae1 < 65)
+                        // branch, and 65 or more succeeds, all after subtracting
+                        // randomScorePenalty.
+                        if (this.currentHeroScore[0] - this.randomScorePenalty >= 40 && this.currentHeroScore[0] - this.randomScorePenalty < 65)
                         {
                             return true;
                         }
@@ -835,7 +836,7 @@ namespace Women_In_Calradia
                 }
                 if (this.times2[this.currentHeroNumber].ElapsedDaysUntilNow > 6)
                 {
-                    if (this.currentHeroScore[0] - this.galdae1 >= 65)
+                    if (this.currentHeroScore[0] - this.randomScorePenalty >= 65)
                     {
                         return true;
                     }

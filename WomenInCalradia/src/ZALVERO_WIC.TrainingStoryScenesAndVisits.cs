@@ -51,7 +51,7 @@ namespace Women_In_Calradia
             PregnantH();
 
             // Raises jealousy in every other companion with a positive stage who is not
-            // deactivated. When ChangGGo[3] is non-zero the chance is 1 in 4, otherwise 1 in 3.
+            // deactivated. When Inventory[3] is non-zero the chance is 1 in 4, otherwise 1 in 3.
             // The same 1 in 3 applies when the lookup throws.
             for (Int32 i = 0; i < 15; i++)
             {
@@ -66,8 +66,8 @@ namespace Women_In_Calradia
                             // null, and null != 0 is true, so it takes the 1 in 4 branch. An
                             // exception, such as an index out of range, falls into the catch and
                             // uses 1 in 3.
-                            var initmen = Campaign.Current.GetCampaignBehavior<ZALVERO_Merchant>()?.ChangGGo[3];
-                            if (initmen != 0)
+                            var butterCount = Campaign.Current.GetCampaignBehavior<ZALVERO_Merchant>()?.Inventory[3];
+                            if (butterCount != 0)
                             {
                                 if (this.random.Next(4) == 0)
                                 {
@@ -118,10 +118,10 @@ namespace Women_In_Calradia
 
         private Boolean WIC14_C2()
         {
-            // Scores are compared as gains over the galdae1/galdae2 baselines, not as absolute
-            // values. For example, score 0 = 60 with galdae1 = 20 gives a gain of 40, which passes
-            // the 35 threshold.
-            if (this.currentHeroScore[0] - this.galdae1 >= 35 && this.currentHeroScore[2] - this.galdae2 >= 5)
+            // Scores are compared as gains over the randomScorePenalty/randomRelationPenalty
+            // baselines, not as absolute values. For example, score 0 = 60 with randomScorePenalty
+            // = 20 gives a gain of 40, which passes the 35 threshold.
+            if (this.currentHeroScore[0] - this.randomScorePenalty >= 35 && this.currentHeroScore[2] - this.randomRelationPenalty >= 5)
             {
                 return true;
             }
@@ -131,7 +131,7 @@ namespace Women_In_Calradia
         private Boolean WIC14_C3()
         {
             // Needs larger gains than WIC14_C2 (50 and 10), plus sit5 of at least 2.
-            if (this.sit5[currentHeroNumber] > 1 && this.currentHeroScore[0] - this.galdae1 >= 50 && this.currentHeroScore[2] - this.galdae2 >= 10)
+            if (this.sit5[currentHeroNumber] > 1 && this.currentHeroScore[0] - this.randomScorePenalty >= 50 && this.currentHeroScore[2] - this.randomRelationPenalty >= 10)
             {
                 return true;
             }
@@ -154,7 +154,7 @@ namespace Women_In_Calradia
 
             // Repeats the WIC14_C2 threshold, so the alert is shown only when that condition still
             // holds at reward time.
-            if (this.currentHeroScore[0] - this.galdae1 >= 35 && this.currentHeroScore[2] - this.galdae2 >= 5)
+            if (this.currentHeroScore[0] - this.randomScorePenalty >= 35 && this.currentHeroScore[2] - this.randomRelationPenalty >= 5)
             {
 
                 ZALVERO_Library.AlertMessage(-2, Hero.OneToOneConversationHero);
@@ -175,7 +175,7 @@ namespace Women_In_Calradia
             Pregnant();
 
 
-            // Same jealousy pass as in WIC13_R3, with lower chances: 1 in 5 when ChangGGo[3] is
+            // Same jealousy pass as in WIC13_R3, with lower chances: 1 in 5 when Inventory[3] is
             // non-zero, otherwise 1 in 4, and 1 in 4 after an exception.
             for (Int32 i = 0; i < 15; i++)
             {
@@ -185,8 +185,8 @@ namespace Women_In_Calradia
                     {
                         try
                         {
-                            var initmen = Campaign.Current.GetCampaignBehavior<ZALVERO_Merchant>()?.ChangGGo[3];
-                            if (initmen != 0)
+                            var butterCount = Campaign.Current.GetCampaignBehavior<ZALVERO_Merchant>()?.Inventory[3];
+                            if (butterCount != 0)
                             {
                                 if (this.random.Next(5) == 0)
                                 {
@@ -251,8 +251,8 @@ namespace Women_In_Calradia
                     {
                         try
                         {
-                            var initmen = Campaign.Current.GetCampaignBehavior<ZALVERO_Merchant>()?.ChangGGo[3];
-                            if (initmen != 0)
+                            var butterCount = Campaign.Current.GetCampaignBehavior<ZALVERO_Merchant>()?.Inventory[3];
+                            if (butterCount != 0)
                             {
                                 if (this.random.Next(4) == 0)
                                 {
@@ -467,7 +467,7 @@ namespace Women_In_Calradia
                 return false;
             }
 
-            Hero pianto = Hero.FindFirst(delegate (Hero t)
+            Hero linda = Hero.FindFirst(delegate (Hero t)
             {
                 if (t == null)
                 {
@@ -513,12 +513,12 @@ namespace Women_In_Calradia
 
 
             // Also requires more than 2 days since the last tournament win.
-            if (pianto != null && this.already3[5] == false
+            if (linda != null && this.already3[5] == false
                 && this.currentHeroNumber == 5
                 && this.currentHeroScore[2] >= 10
                 && this.eventconditionswitch[5] == true
                 && this.times5.ElapsedDaysUntilNow > 2f
-                && pianto.IsPregnant == false
+                && linda.IsPregnant == false
                 && this.tournamentwintime.ElapsedDaysUntilNow > 2f
                 )
             {
@@ -796,8 +796,8 @@ namespace Women_In_Calradia
 
                 return true;
             });
-            // Uses absolute scores rather than gains over galdae1/galdae2, and needs one in-game
-            // year since times1[14].
+            // Uses absolute scores rather than gains over randomScorePenalty/randomRelationPenalty,
+            // and needs one in-game year since times1[14].
             if (Herdis != null
                 && this.already3[14] == false
                 && this.currentHeroNumber == 14

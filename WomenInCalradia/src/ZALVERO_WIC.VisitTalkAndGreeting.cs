@@ -158,8 +158,8 @@ namespace Women_In_Calradia
             currentHeroScore = new int[8];
             comefirsteventnumber = 100;
             pmode = 0;
-            galdae1 = 0;
-            galdae2 = 0;
+            randomScorePenalty = 0;
+            randomRelationPenalty = 0;
         }
 
         private bool WIC_Greetings()

@@ -294,11 +294,11 @@ namespace Women_In_Calradia
             }
         }
 
-        private void OnTournamentFinished(CharacterObject a, MBReadOnlyList<CharacterObject> b, Town c, ItemObject itemObject)
+        private void OnTournamentFinished(CharacterObject winner, MBReadOnlyList<CharacterObject> participants, Town town, ItemObject itemObject)
         {
-            if (a != null && itemObject != null)
+            if (winner != null && itemObject != null)
             {
-                if (a == Hero.MainHero?.CharacterObject)
+                if (winner == Hero.MainHero?.CharacterObject)
                 {
                     // Slot 0 of eventconditionswitch is used as the tournament-win flag, not as a
                     // per-hero flag. The win time and prize item are kept for later use.
@@ -348,7 +348,7 @@ namespace Women_In_Calradia
             }
         }
 
-        private void OnHeroesMarried(Hero hero1, Hero hero2, bool a)
+        private void OnHeroesMarried(Hero hero1, Hero hero2, bool showNotification)
         {
             if (hero1 != null && hero1 == Hero.MainHero && hero2 != null)
             {
@@ -380,7 +380,7 @@ namespace Women_In_Calradia
                         {
                             try
                             {
-                                if (Campaign.Current.GetCampaignBehavior<ZALVERO_Merchant>()?.ChangGGo[3] != 0) { punishment[i] = (short)(punishment[i] + 2); }
+                                if (Campaign.Current.GetCampaignBehavior<ZALVERO_Merchant>()?.Inventory[3] != 0) { punishment[i] = (short)(punishment[i] + 2); }
                                 else { punishment[i] = 100; }
                             }
                             catch { punishment[i] = 100; }
@@ -412,7 +412,7 @@ namespace Women_In_Calradia
                         {
                             try
                             {
-                                if (Campaign.Current.GetCampaignBehavior<ZALVERO_Merchant>()?.ChangGGo[3] != 0) { punishment[i] = (short)(punishment[i] + 2); }
+                                if (Campaign.Current.GetCampaignBehavior<ZALVERO_Merchant>()?.Inventory[3] != 0) { punishment[i] = (short)(punishment[i] + 2); }
                                 else { punishment[i] = 100; }
                             }
                             catch { punishment[i] = 100; }
@@ -514,7 +514,7 @@ namespace Women_In_Calradia
                             // of 24 makes the hero 24 again. The int comparison just above skips
                             // this while the age still truncates to the template age, so the reset
                             // happens about once a year of aging, not every week.
-                            CampaignTime campaignTime = CampaignTime.YearsFromNow((float)(-hero.Template.Age));
+                            CampaignTime campaignTime = CampaignTime.YearsFromNow(-hero.Template.Age);
                             hero.SetBirthDay(campaignTime);
                         }
                     }
@@ -546,10 +546,10 @@ namespace Women_In_Calradia
 
                 if (Campaign.Current.GetCampaignBehavior<ZALVERO_Merchant>() != null && Settings.Instance.Merchant)
                 {
-                    Campaign.Current.GetCampaignBehavior<ZALVERO_Merchant>().ChangGGo[0] = 0;
-                    Campaign.Current.GetCampaignBehavior<ZALVERO_Merchant>().ChangGGo[1] = 0;
-                    Campaign.Current.GetCampaignBehavior<ZALVERO_Merchant>().ChangGGo[2] = 0;
-                    Campaign.Current.GetCampaignBehavior<ZALVERO_Merchant>().ChangGGo[3] = 0;
+                    Campaign.Current.GetCampaignBehavior<ZALVERO_Merchant>().Inventory[0] = 0;
+                    Campaign.Current.GetCampaignBehavior<ZALVERO_Merchant>().Inventory[1] = 0;
+                    Campaign.Current.GetCampaignBehavior<ZALVERO_Merchant>().Inventory[2] = 0;
+                    Campaign.Current.GetCampaignBehavior<ZALVERO_Merchant>().Inventory[3] = 0;
                 }
             }
         }
@@ -560,8 +560,8 @@ namespace Women_In_Calradia
 
         private int comefirsteventnumber;
         private int pmode;
-        private int galdae1;
-        private int galdae2;
+        private int randomScorePenalty;
+        private int randomRelationPenalty;
 
         //임신시 영웅 지정
         private Hero TempPregHero;
