@@ -66,7 +66,7 @@ namespace Women_In_Calradia
         /// Pays a dowry by the player's clan tier and reports the amount. Only tiers 0 to 6 have a
         /// case; any other tier pays nothing and the message shows 0.
         /// </summary>
-        private void HMoney()
+        private void Dowry()
         {
             TextObject textObject = new TextObject("{=mfywicsm32}You received {MalValue} Golds as a dowry from {Hero}!");
             int value = 0;

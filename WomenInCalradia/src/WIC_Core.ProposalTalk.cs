@@ -57,8 +57,8 @@ namespace Women_In_Calradia
             // consequence.
             starter.AddDialogLine("mfywicmstage28", "mfywicmstage28", "mfywicperent", "{=mfywicst12}I'm excited about the future with you, but I'm worried that there are a few things that are holding us back. I'm not sure...", null, null, 100, null);
             starter.AddDialogLine("mfywicmstage29", "mfywicmstage29", "mfywicmstage30", "{=mfywicst13}[if:convo_bemused][ib:hip2]To be honest, I was waiting for you to ask me that!", null, Success2, 100, null);
-            // HMoney runs only after Success2 has run on the agreeing path.
-            starter.AddDialogLine("mfywicmstage30", "mfywicmstage30", "mfywicenter", "{=mfywicst14}I think weddings can be done in a castle, town or village. We can host a wedding wherever we want.", null, HMoney, 100, null);
+            // Dowry runs only after Success2 has run on the agreeing path.
+            starter.AddDialogLine("mfywicmstage30", "mfywicmstage30", "mfywicenter", "{=mfywicst14}I think weddings can be done in a castle, town or village. We can host a wedding wherever we want.", null, Dowry, 100, null);
 
 
             // SelectPos sits in the clickable slot, so the option can appear yet stay disabled;

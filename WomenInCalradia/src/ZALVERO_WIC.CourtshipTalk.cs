@@ -150,9 +150,9 @@ namespace Women_In_Calradia
             // the hub.
             starter.AddDialogLine("mfywicmstage28", "mfywicmstage28", "mfywicperent", "{=mfywicst12}I'm excited about the future with you, but I have some concerns that are holding me back. I'm not quite sure...", null, null, 100, null);
             starter.AddDialogLine("mfywicmstage29", "mfywicmstage29", "mfywicmstage30", "{=mfywicst13}[if:convo_bemused][ib:hip2]To be honest, I've been waiting for you to bring that up!", null, new ConversationSentence.OnConsequenceDelegate(SuccessStage2), 100, null);
-            // HMoney runs only after the success line, so it follows SuccessStage2 in the same
+            // Dowry runs only after the success line, so it follows SuccessStage2 in the same
             // exchange.
-            starter.AddDialogLine("mfywicmstage30", "mfywicmstage30", "mfywicenter", "{=mfywicst14}I think weddings can be held in a castle, town, or village. We can have our ceremony wherever we choose.", null, new ConversationSentence.OnConsequenceDelegate(HMoney), 100, null);
+            starter.AddDialogLine("mfywicmstage30", "mfywicmstage30", "mfywicenter", "{=mfywicst14}I think weddings can be held in a castle, town, or village. We can have our ceremony wherever we choose.", null, new ConversationSentence.OnConsequenceDelegate(Dowry), 100, null);
             //결혼하는법
             starter.AddPlayerLine("mfywicmbutton", "mfywicmain", "close_window", "{=mfywicpl11}(Here I begin my wedding to her.)", new ConversationSentence.OnConditionDelegate(MarryButton0), new ConversationSentence.OnConsequenceDelegate(Marriage0), 102, new ConversationSentence.OnClickableConditionDelegate(SelectPosistion));
             // Two buttons share one id and text; MarryButton0 and MarryButton1 choose which

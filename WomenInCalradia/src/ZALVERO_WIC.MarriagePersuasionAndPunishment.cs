@@ -139,7 +139,7 @@ namespace Women_In_Calradia
         /// The dowry depends on clan tier 0 to 6. Any other tier pays nothing, but the message
         /// still appears with 0.
         /// </summary>
-        void HMoney()//다우리
+        void Dowry()
         {
             TextObject textObject = new TextObject("{=mfywicsm32}You received {MalValue} Golds as a dowry from {Hero}!");
             int givegold = 0;
