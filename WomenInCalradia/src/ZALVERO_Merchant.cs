@@ -386,11 +386,11 @@ namespace Women_In_Calradia
         /// </summary>
         private Hero? Findmerchant()
         {
-            string target = "ZALVERO_Merchant";
+            string templateId = "ZALVERO_Merchant";
 
             foreach (Hero? isme in Hero.AllAliveHeroes)
             {
-                if (isme?.Template?.StringId == target)
+                if (isme?.Template?.StringId == templateId)
                 {
                     return isme;
                 }

@@ -112,29 +112,27 @@ namespace Women_In_Calradia
 
         bool WIC_Normal(out TextObject text)
         {
-            bool a = true;
             text = new TextObject("{=mfywicsm45}{Hero} has a chance to conceive your child.");
             text.SetTextVariable("Hero", Hero.OneToOneConversationHero.Name);
-            return a;
+            return true;
         }
 
         bool WIC_Virile(out TextObject text)
         {
-            bool a = true;
+            bool result = true;
             // The option is offered only when the main hero has the Virile perk. The text is set
             // either way so the tooltip can explain the requirement.
-            if (Hero.MainHero.GetPerkValue(DefaultPerks.Charm.Virile)) { a = true; } else { a = false; }
+            if (Hero.MainHero.GetPerkValue(DefaultPerks.Charm.Virile)) { result = true; } else { result = false; }
             text = new TextObject("{=mfywicsm46}{Hero} has a better chance to conceive your child. Requires Virile perk.");
             text.SetTextVariable("Hero", Hero.OneToOneConversationHero.Name);
-            return a;
+            return result;
         }
 
         bool WIC_100(out TextObject text)
         {
-            bool a = true;
             text = new TextObject("{=mfywicsm66}{Hero} will definitely be pregnant with your child.");
             text.SetTextVariable("Hero", Hero.OneToOneConversationHero.Name);
-            return a;
+            return true;
         }
         void Pregnant()
         {
@@ -369,12 +367,12 @@ namespace Women_In_Calradia
         
         bool WIC11_C4(out TextObject text)
         {
-            bool a = false;
+            bool result = false;
             // Medicine 60 or higher unlocks the option. The returned text explains the requirement
             // when it is not met.
-            if (Hero.MainHero.GetSkillValue(DefaultSkills.Medicine) >= 60) { a = true; } else { a = false; }
+            if (Hero.MainHero.GetSkillValue(DefaultSkills.Medicine) >= 60) { result = true; } else { result = false; }
             text = new TextObject("{=mfywicsm47}Medicine skill is required at least 60.");
-            return a;
+            return result;
         }
 
         bool WIC12_C1()
