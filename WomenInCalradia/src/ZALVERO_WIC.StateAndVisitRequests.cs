@@ -31,7 +31,7 @@ namespace Women_In_Calradia
         List<int> deactiveheroes = new List<int>();
         /// <summary>
         /// Eight score slots, indexed by fixed position. The conditions below use [0] (affection)
-        /// and [2] (elapsed-time score).
+        /// and [2] (relation score).
         /// </summary>
         int[] currentHeroScore = new int[8];
 
