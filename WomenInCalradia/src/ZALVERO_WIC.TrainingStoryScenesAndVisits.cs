@@ -1044,7 +1044,7 @@ namespace Women_In_Calradia
             // conversation is started.
             try
             {
-                List<Hero> CanOccurs = new List<Hero>();
+                List<Hero> candidates = new List<Hero>();
                 if (GameStateManager.Current.ActiveState is MapState
                     && MobileParty.MainParty.MapEvent == null
                     && Hero.MainHero != null
@@ -1055,13 +1055,13 @@ namespace Women_In_Calradia
                     )
                 {
 
-                    foreach (Hero everyoccuredtalk in this.heroes)
+                    foreach (Hero hero in this.heroes)
                     {
-                        if (everyoccuredtalk != null
-                            && everyoccuredtalk.IsActive
-                            && everyoccuredtalk.IsAlive
-                            && everyoccuredtalk.Clan != null
-                            && !everyoccuredtalk.IsPrisoner)
+                        if (hero != null
+                            && hero.IsActive
+                            && hero.IsAlive
+                            && hero.Clan != null
+                            && !hero.IsPrisoner)
                         {
                             // While the party waits, a companion qualifies either through a shared
                             // army outside a settlement or by being in the same settlement. While
@@ -1071,65 +1071,65 @@ namespace Women_In_Calradia
                             {
                                 if (Hero.MainHero.CurrentSettlement == null)
                                 {
-                                    if (everyoccuredtalk.PartyBelongedTo != null && everyoccuredtalk.PartyBelongedTo.Party != null && everyoccuredtalk.PartyBelongedTo != MobileParty.MainParty)
+                                    if (hero.PartyBelongedTo != null && hero.PartyBelongedTo.Party != null && hero.PartyBelongedTo != MobileParty.MainParty)
                                     {
 
 
                                         // A companion in another party counts only when both
                                         // parties are in the same army, and each party is the army
                                         // leader or attached to it.
-                                        if (everyoccuredtalk.PartyBelongedTo.Army != null
-                                            && everyoccuredtalk.PartyBelongedTo.Army.Parties != null
+                                        if (hero.PartyBelongedTo.Army != null
+                                            && hero.PartyBelongedTo.Army.Parties != null
                                             && MobileParty.MainParty.Army != null
                                             && MobileParty.MainParty.Army.Parties != null
-                                            && everyoccuredtalk.PartyBelongedTo.Army.Parties.Contains(MobileParty.MainParty)
-                                            && everyoccuredtalk.PartyBelongedTo.Army.DoesLeaderPartyAndAttachedPartiesContain(everyoccuredtalk.PartyBelongedTo)
+                                            && hero.PartyBelongedTo.Army.Parties.Contains(MobileParty.MainParty)
+                                            && hero.PartyBelongedTo.Army.DoesLeaderPartyAndAttachedPartiesContain(hero.PartyBelongedTo)
                                             && MobileParty.MainParty.Army.DoesLeaderPartyAndAttachedPartiesContain(MobileParty.MainParty))
                                         {
                                             // Wanderers must belong to the player's clan. Other
                                             // heroes may also share the player's kingdom, and both
                                             // kingdoms must be non-null for that to count.
-                                            if (everyoccuredtalk.IsWanderer)
+                                            if (hero.IsWanderer)
                                             {
-                                                if (everyoccuredtalk.Clan == Hero.MainHero.Clan)
+                                                if (hero.Clan == Hero.MainHero.Clan)
                                                 {
-                                                    CanOccurs.Add(everyoccuredtalk);
+                                                    candidates.Add(hero);
                                                 }
                                             }
                                             else
                                             {
-                                                if (everyoccuredtalk.Clan == Hero.MainHero.Clan)
+                                                if (hero.Clan == Hero.MainHero.Clan)
                                                 {
-                                                    CanOccurs.Add(everyoccuredtalk);
+                                                    candidates.Add(hero);
                                                 }
-                                                else if (everyoccuredtalk.Clan.Kingdom != null && Hero.MainHero.Clan.Kingdom != null && everyoccuredtalk.Clan.Kingdom == Hero.MainHero.Clan.Kingdom)
+                                                else if (hero.Clan.Kingdom != null && Hero.MainHero.Clan.Kingdom != null && hero.Clan.Kingdom == Hero.MainHero.Clan.Kingdom)
                                                 {
-                                                    CanOccurs.Add(everyoccuredtalk);
+                                                    candidates.Add(hero);
                                                 }
                                             }
 
 
                                         }
                                     }
-                                    else if (everyoccuredtalk.PartyBelongedTo != null && everyoccuredtalk.PartyBelongedTo.Party != null && everyoccuredtalk.PartyBelongedTo == MobileParty.MainParty)
+                                    else if (hero.PartyBelongedTo != null && hero.PartyBelongedTo.Party != null && hero.PartyBelongedTo == MobileParty.MainParty)
                                     {
-                                        if (everyoccuredtalk.IsWanderer)
+                                        if (hero.IsWanderer)
                                         {
-                                            if (everyoccuredtalk.Clan == Hero.MainHero.Clan)
+                                            if (hero.Clan == Hero.MainHero.Clan)
                                             {
-                                                CanOccurs.Add(everyoccuredtalk);
+                                                candidates.Add(hero);
                                             }
 
                                         }
                                         else
                                         {
-                                            if (everyoccuredtalk.Clan == Hero.MainHero.Clan)
+                                            if (hero.Clan == Hero.MainHero.Clan)
                                             {
-                                                CanOccurs.Add(everyoccuredtalk);
+                                                candidates.Add(hero);
                                             }
-                                            else if (everyoccuredtalk.Clan.Kingdom != null && Hero.MainHero.Clan.Kingdom != null && everyoccuredtalk.Clan.Kingdom == Hero.MainHero.Clan.Kingdom)
+                                            else if (hero.Clan.Kingdom != null && Hero.MainHero.Clan.Kingdom != null && hero.Clan.Kingdom == Hero.MainHero.Clan.Kingdom)
                                             {
-                                                CanOccurs.Add(everyoccuredtalk);
+                                                candidates.Add(hero);
                                             }
                                         }
 
@@ -1143,27 +1143,27 @@ namespace Women_In_Calradia
                                 }
 
                                 else if (Hero.MainHero.CurrentSettlement != null
-                                    && everyoccuredtalk.CurrentSettlement != null
-                                    && Hero.MainHero.CurrentSettlement == everyoccuredtalk.CurrentSettlement
+                                    && hero.CurrentSettlement != null
+                                    && Hero.MainHero.CurrentSettlement == hero.CurrentSettlement
                                     )
                                 {
-                                    if (everyoccuredtalk.IsWanderer)
+                                    if (hero.IsWanderer)
                                     {
-                                        if (everyoccuredtalk.Clan == Hero.MainHero.Clan)
+                                        if (hero.Clan == Hero.MainHero.Clan)
                                         {
-                                            CanOccurs.Add(everyoccuredtalk);
+                                            candidates.Add(hero);
                                         }
 
                                     }
                                     else
                                     {
-                                        if (everyoccuredtalk.Clan == Hero.MainHero.Clan)
+                                        if (hero.Clan == Hero.MainHero.Clan)
                                         {
-                                            CanOccurs.Add(everyoccuredtalk);
+                                            candidates.Add(hero);
                                         }
-                                        else if (everyoccuredtalk.Clan.Kingdom != null && Hero.MainHero.Clan.Kingdom != null && everyoccuredtalk.Clan.Kingdom == Hero.MainHero.Clan.Kingdom)
+                                        else if (hero.Clan.Kingdom != null && Hero.MainHero.Clan.Kingdom != null && hero.Clan.Kingdom == Hero.MainHero.Clan.Kingdom)
                                         {
-                                            CanOccurs.Add(everyoccuredtalk);
+                                            candidates.Add(hero);
                                         }
                                     }
 
@@ -1173,59 +1173,59 @@ namespace Women_In_Calradia
                             {
                                 if (PlayerEncounter.Current == null && MobileParty.MainParty.CurrentSettlement == null)
                                 {
-                                    if (everyoccuredtalk.PartyBelongedTo != null && everyoccuredtalk.PartyBelongedTo.Party != null && everyoccuredtalk.PartyBelongedTo != MobileParty.MainParty)
+                                    if (hero.PartyBelongedTo != null && hero.PartyBelongedTo.Party != null && hero.PartyBelongedTo != MobileParty.MainParty)
                                     {
 
 
-                                        if (everyoccuredtalk.PartyBelongedTo.Army != null
-                                            && everyoccuredtalk.PartyBelongedTo.Army.Parties != null
+                                        if (hero.PartyBelongedTo.Army != null
+                                            && hero.PartyBelongedTo.Army.Parties != null
                                             && MobileParty.MainParty.Army != null
                                             && MobileParty.MainParty.Army.Parties != null
-                                            && everyoccuredtalk.PartyBelongedTo.Army.Parties.Contains(MobileParty.MainParty)
-                                            && everyoccuredtalk.PartyBelongedTo.Army.DoesLeaderPartyAndAttachedPartiesContain(everyoccuredtalk.PartyBelongedTo)
+                                            && hero.PartyBelongedTo.Army.Parties.Contains(MobileParty.MainParty)
+                                            && hero.PartyBelongedTo.Army.DoesLeaderPartyAndAttachedPartiesContain(hero.PartyBelongedTo)
                                             && MobileParty.MainParty.Army.DoesLeaderPartyAndAttachedPartiesContain(MobileParty.MainParty))
                                         {
-                                            if (everyoccuredtalk.IsWanderer)
+                                            if (hero.IsWanderer)
                                             {
-                                                if (everyoccuredtalk.Clan == Hero.MainHero.Clan)
+                                                if (hero.Clan == Hero.MainHero.Clan)
                                                 {
-                                                    CanOccurs.Add(everyoccuredtalk);
+                                                    candidates.Add(hero);
                                                 }
                                             }
                                             else
                                             {
-                                                if (everyoccuredtalk.Clan == Hero.MainHero.Clan)
+                                                if (hero.Clan == Hero.MainHero.Clan)
                                                 {
-                                                    CanOccurs.Add(everyoccuredtalk);
+                                                    candidates.Add(hero);
                                                 }
-                                                else if (everyoccuredtalk.Clan.Kingdom != null && Hero.MainHero.Clan.Kingdom != null && everyoccuredtalk.Clan.Kingdom == Hero.MainHero.Clan.Kingdom)
+                                                else if (hero.Clan.Kingdom != null && Hero.MainHero.Clan.Kingdom != null && hero.Clan.Kingdom == Hero.MainHero.Clan.Kingdom)
                                                 {
-                                                    CanOccurs.Add(everyoccuredtalk);
+                                                    candidates.Add(hero);
                                                 }
                                             }
 
 
                                         }
                                     }
-                                    else if (everyoccuredtalk.PartyBelongedTo != null && everyoccuredtalk.PartyBelongedTo.Party != null && everyoccuredtalk.PartyBelongedTo == MobileParty.MainParty)
+                                    else if (hero.PartyBelongedTo != null && hero.PartyBelongedTo.Party != null && hero.PartyBelongedTo == MobileParty.MainParty)
                                     {
-                                        if (everyoccuredtalk.IsWanderer)
+                                        if (hero.IsWanderer)
                                         {
-                                            if (everyoccuredtalk.Clan == Hero.MainHero.Clan)
+                                            if (hero.Clan == Hero.MainHero.Clan)
                                             {
-                                                CanOccurs.Add(everyoccuredtalk);
+                                                candidates.Add(hero);
                                             }
 
                                         }
                                         else
                                         {
-                                            if (everyoccuredtalk.Clan == Hero.MainHero.Clan)
+                                            if (hero.Clan == Hero.MainHero.Clan)
                                             {
-                                                CanOccurs.Add(everyoccuredtalk);
+                                                candidates.Add(hero);
                                             }
-                                            else if (everyoccuredtalk.Clan.Kingdom != null && Hero.MainHero.Clan.Kingdom != null && everyoccuredtalk.Clan.Kingdom == Hero.MainHero.Clan.Kingdom)
+                                            else if (hero.Clan.Kingdom != null && Hero.MainHero.Clan.Kingdom != null && hero.Clan.Kingdom == Hero.MainHero.Clan.Kingdom)
                                             {
-                                                CanOccurs.Add(everyoccuredtalk);
+                                                candidates.Add(hero);
                                             }
                                         }
 
@@ -1245,9 +1245,9 @@ namespace Women_In_Calradia
                     }
                 }
                 // WIC_Need_Talk is called only with a non-empty list.
-                if (CanOccurs.Count != 0)
+                if (candidates.Count != 0)
                 {
-                    WIC_Need_Talk(CanOccurs);
+                    WIC_Need_Talk(candidates);
                 }
             }
             catch
