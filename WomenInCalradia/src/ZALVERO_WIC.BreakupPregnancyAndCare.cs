@@ -195,7 +195,7 @@ namespace Women_In_Calradia
             // timer shared by all heroes.
             if (times5.ElapsedDaysUntilNow > 2 && stage[currentHeroNumber] > 0)
             {
-                float tempNum = (float)Hero.MainHero.HitPoints / (float)Hero.MainHero.MaxHitPoints;
+                float tempNum = (float)Hero.MainHero.HitPoints / Hero.MainHero.MaxHitPoints;
                 if (tempNum <= 0.75) { return true; } else { return false; }
             }
             else { return false; }
@@ -288,7 +288,7 @@ namespace Women_In_Calradia
             {
                 // Same as WIC10_C1, but checks the conversation hero's health instead of the
                 // player's.
-                float tempNum = (float)Hero.OneToOneConversationHero.HitPoints / (float)Hero.OneToOneConversationHero.MaxHitPoints;
+                float tempNum = (float)Hero.OneToOneConversationHero.HitPoints / Hero.OneToOneConversationHero.MaxHitPoints;
                 if (tempNum <= 0.75) { return true; } else { return false; }
             }
             else { return false; }
@@ -384,7 +384,7 @@ namespace Women_In_Calradia
             {
                 // If the maximum crafting stamina were 0, this float division would give NaN or
                 // infinity rather than throw.
-                float tempNum = (float)crafting.GetHeroCraftingStamina(Hero.MainHero) / (float)crafting.GetMaxHeroCraftingStamina(Hero.MainHero);
+                float tempNum = (float)crafting.GetHeroCraftingStamina(Hero.MainHero) / crafting.GetMaxHeroCraftingStamina(Hero.MainHero);
                 if (tempNum <= 0.75) { return true; } else { return false; }
             }
             else { return false; }

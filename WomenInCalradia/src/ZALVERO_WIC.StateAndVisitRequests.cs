@@ -426,13 +426,13 @@ namespace Women_In_Calradia
 
             // Events 1-4 share the times5 cooldown, which the event-5 responses reset. For
             // example, the player at 60 of 100 HP gives 0.6 <= 0.75, so event 1 qualifies.
-            if (times5.ElapsedDaysUntilNow > 2 && stage[currentHeroNumber] >= 0 && currentHeroScore[2] >= 5 && (float)Hero.MainHero.HitPoints / (float)Hero.MainHero.MaxHitPoints <= 0.75f) nt_eventpool.Add(1);
+            if (times5.ElapsedDaysUntilNow > 2 && stage[currentHeroNumber] >= 0 && currentHeroScore[2] >= 5 && (float)Hero.MainHero.HitPoints / Hero.MainHero.MaxHitPoints <= 0.75f) nt_eventpool.Add(1);
 
-            if (times5.ElapsedDaysUntilNow > 2 && stage[currentHeroNumber] > 0 && currentHeroScore[0] >= 35 && currentHeroScore[2] >= 5 && sit2[currentHeroNumber] > 0 && (float)temphero.HitPoints / (float)temphero.MaxHitPoints <= 0.75f) nt_eventpool.Add(2);
+            if (times5.ElapsedDaysUntilNow > 2 && stage[currentHeroNumber] > 0 && currentHeroScore[0] >= 35 && currentHeroScore[2] >= 5 && sit2[currentHeroNumber] > 0 && (float)temphero.HitPoints / temphero.MaxHitPoints <= 0.75f) nt_eventpool.Add(2);
 
             // Event 3 needs the player inside a settlement with crafting stamina at or below 75%
             // of its maximum.
-            if (times5.ElapsedDaysUntilNow > 3 && stage[currentHeroNumber] > 0 && Hero.MainHero.CurrentSettlement != null && currentHeroScore[2] >= 5 && (float)Campaign.Current.GetCampaignBehavior<CraftingCampaignBehavior>().GetHeroCraftingStamina(Hero.MainHero) / (float)Campaign.Current.GetCampaignBehavior<CraftingCampaignBehavior>().GetMaxHeroCraftingStamina(Hero.MainHero) <= 0.75f) nt_eventpool.Add(3);
+            if (times5.ElapsedDaysUntilNow > 3 && stage[currentHeroNumber] > 0 && Hero.MainHero.CurrentSettlement != null && currentHeroScore[2] >= 5 && (float)Campaign.Current.GetCampaignBehavior<CraftingCampaignBehavior>().GetHeroCraftingStamina(Hero.MainHero) / Campaign.Current.GetCampaignBehavior<CraftingCampaignBehavior>().GetMaxHeroCraftingStamina(Hero.MainHero) <= 0.75f) nt_eventpool.Add(3);
 
             // Event 4 needs the party travelling, with food for ten days or less, and a companion
             // holding at least 50 in one ranged or scouting skill.
